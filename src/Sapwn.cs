@@ -1,0 +1,11 @@
+using UnityEngine;
+[System.Serializable]
+public class Sapwn : MonoBehaviour {
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

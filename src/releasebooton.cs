@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class releasebooton : MonoBehaviour
+{
+    public bool apertado;
+
+    public void Start()
+    {
+    }
+
+    public void release()
+    {
+        bool flag = true;
+        // Each call flips the pressed state and fires the matching Animator trigger, so calls
+        // alternate between Pressed and Normal.
+        this.apertado = !this.apertado;
+        if (!this.apertado)
+        {
+            this.gameObject.GetComponent<Animator>().SetTrigger("Normal");
+        }
+        if (this.apertado == flag)
+        {
+            this.gameObject.GetComponent<Animator>().SetTrigger("Pressed");
+        }
+    }
+
+    public void Main()
+    {
+    }
+}
