@@ -8,7 +8,7 @@ public class invisibilidadecontrol : MonoBehaviour {
 	/// <summary>
 	/// Every child must have an invisibilidade component, or this call fails on that child.
 	/// </summary>
-	void invisi () {
+	public void invisi () {
 
 		foreach(Transform child in transform){
 			child.GetComponent<invisibilidade>().invisi = true;
@@ -16,7 +16,7 @@ public class invisibilidadecontrol : MonoBehaviour {
 
 	}
 
-	void invisii () {
+	public void invisii () {
 		
 		foreach(Transform child in transform){
 			child.GetComponent<invisibilidade>().invisi = false;

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// The HUD's energy bar and life bar. The fighters write their Ki to energy and their vida to life
+/// each frame; each bar's x scale shows its value over its maximum.
+/// </summary>
+[System.Serializable]
+public class energybar : MonoBehaviour
+{
+	public float energy, life;
+	public float maxenergy, maxlife;
+	public Transform energyBar, lifeBar;
+
+	// After the fighters' Update, so the bars show this frame's values.
+	void LateUpdate () {
+		Vector3 scale = energyBar.localScale;
+		scale.x = energy / maxenergy;
+		energyBar.localScale = scale;
+
+		scale = lifeBar.localScale;
+		scale.x = life / maxlife;
+		lifeBar.localScale = scale;
+	}
+}
