@@ -176,7 +176,7 @@ namespace UnityEngine
             return c;
         }
 
-        public static GameObject Find(string name) => Host.Live().FirstOrDefault(g => g.name == name);
+        public static GameObject Find(string name) => Host.objects.FirstOrDefault(g => g.name == name && g.inScene && g.activeInHierarchy);
 
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 

@@ -121,15 +121,15 @@ namespace UnityEngine
                     foreach (Collider wall in walls)
                         if (!ignored[own.gameObject.layer, wall.gameObject.layer]) PushOut(body, own, wall);
             }
-            var live = new HashSet<Collider>(all);
-            contacts.RemoveWhere(p => !live.Contains(p.Item1) || !live.Contains(p.Item2) || !Overlap(p.Item1, p.Item2, touch));
+            Dictionary<Collider, Bounds> boxes = all.ToDictionary(c => c, c => c.bounds);
+            Rigidbody[] bodies = all.Select(c => c.attachedRigidbody).ToArray();
+            contacts.RemoveWhere(p => !boxes.ContainsKey(p.Item1) || !boxes.ContainsKey(p.Item2) || !Overlap(boxes[p.Item1], boxes[p.Item2]));
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if (ra is null && rb is null || ra == rb || ignored[a.gameObject.layer, b.gameObject.layer]) continue;
-                    if (contacts.Contains((a, b)) || !Overlap(a, b, touch)) continue;
+                    if (bodies[i] is null && bodies[j] is null || bodies[i] == bodies[j] || ignored[a.gameObject.layer, b.gameObject.layer]) continue;
+                    if (!Overlap(boxes[a], boxes[b]) || contacts.Contains((a, b))) continue;
                     contacts.Add((a, b));
                     if (a.isTrigger || b.isTrigger)
                     {
@@ -144,12 +144,12 @@ namespace UnityEngine
                 }
         }
 
-        static bool Overlap(Collider a, Collider b, float slack)
+        // Touching counts as contact, so a body resting on the ground stays in contact with it.
+        static bool Overlap(Bounds x, Bounds y)
         {
-            Bounds x = a.bounds, y = b.bounds;
-            return x.min.x <= y.max.x + slack && y.min.x <= x.max.x + slack
-                && x.min.y <= y.max.y + slack && y.min.y <= x.max.y + slack
-                && x.min.z <= y.max.z + slack && y.min.z <= x.max.z + slack;
+            return x.min.x <= y.max.x + touch && y.min.x <= x.max.x + touch
+                && x.min.y <= y.max.y + touch && y.min.y <= x.max.y + touch
+                && x.min.z <= y.max.z + touch && y.min.z <= x.max.z + touch;
         }
 
         // Along the axis of least overlap, with that part of the velocity taken away.
