@@ -653,12 +653,12 @@ public class GoHancontroller1 : MonoBehaviour
 				controll = false;
 				istance = true;
 				
-				// Charging slows as Ki grows. Ki of exactly 300 or 400 gains nothing in a frame.
+				// Charging slows as Ki grows.
 				if(Ki < 300)
 				Ki += Time.deltaTime * kichargespeed;
-				if(Ki > 300 && Ki < 400)
+				if(Ki >= 300 && Ki < 400)
 				Ki += Time.deltaTime * kichargespeed/3;
-				if(Ki > 400)
+				if(Ki >= 400)
 				Ki += Time.deltaTime * kichargespeed/4;
 				
 				

@@ -481,13 +481,12 @@ public class Hancontroller : MonoBehaviour {
 				controll = false;
 				istance = true;
 				// The gain rate steps down as Ki rises: full speed below 300, a third up to 400, a
-				// quarter above 400. At exactly 300 or 400 no branch matches and Ki stops for that
-				// frame.
+				// quarter above 400.
 				if(Ki < 300)
 					Ki += Time.deltaTime * kichargespeed;
-				if(Ki > 300 && Ki < 400)
+				if(Ki >= 300 && Ki < 400)
 					Ki += Time.deltaTime * kichargespeed /3;
-				if(Ki > 400 )
+				if(Ki >= 400 )
 					Ki +=  Time.deltaTime * kichargespeed /4;
 				GetComponent<Animation> ().Play ("Charge");
 				GetComponent<Animation> ().Stop ("StopFlying");

@@ -565,10 +565,10 @@ public class Kamecontroller1 : MonoBehaviour {
      if(Ki < 300){
       Ki+= Time.deltaTime*kichargespeed;
      }
-     if(Ki > 300 && Ki < 400){
+     if(Ki >= 300 && Ki < 400){
       Ki+= Time.deltaTime*kichargespeed/3;
      }
-     if(Ki > 400){
+     if(Ki >= 400){
       Ki+= Time.deltaTime*kichargespeed/4;
      }
 

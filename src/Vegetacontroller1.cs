@@ -530,9 +530,9 @@ public class Vegetacontroller1 : MonoBehaviour
 				// second below 300, 20 between 300 and 400, and 15 above 400.
 				if(Ki < 300)
 					Ki += Time.deltaTime * kichargespeed;
-				if(Ki > 300 && Ki < 400)
+				if(Ki >= 300 && Ki < 400)
 					Ki += (Time.deltaTime * kichargespeed)/3;
-				if(Ki > 400)
+				if(Ki >= 400)
 					Ki += (Time.deltaTime * kichargespeed)/4;
 
 				GetComponent<Animation>().Play("Charge");

@@ -546,8 +546,7 @@ public class Kamecontroller2 : MonoBehaviour
                 transformCharge = 0;
         }
         // This runs outside the controll check because charging itself sets controll to false. The
-        // charge rate drops to 1/3 at 300 Ki and to 1/4 at 400 Ki. At exactly 300 or 400 Ki
-        // nothing is added this frame, but the next frame moves past that value.
+        // charge rate drops to 1/3 at 300 Ki and to 1/4 at 400 Ki.
         if (CrossPlatformInputManager.GetButton("Attack") && transformado == false)
         {
             Kichargefunc += Time.deltaTime;
@@ -557,9 +556,9 @@ public class Kamecontroller2 : MonoBehaviour
                 istance = true;
                 if (Ki < 300)
                     Ki += Time.deltaTime * kichargespeed;
-                if (Ki > 300 && Ki < 400)
+                if (Ki >= 300 && Ki < 400)
                     Ki += Time.deltaTime * kichargespeed / 3;
-                if (Ki > 400)
+                if (Ki >= 400)
                     Ki += Time.deltaTime * kichargespeed / 4;
                 GetComponent<Animation>().Play("Charge");
                 GetComponent<Animation>().Stop("StopFlying");
