@@ -125,8 +125,8 @@ public class GoHancontroller1 : MonoBehaviour
 		pos.z = 0;
 		transform.position = pos;
 		
-		// Floor at y = 28; the hero is pushed back up if below it.
-		if(transform.position.y < 28)
+		// Ceiling at y = 28; the hero is brought back down if above it.
+		if(transform.position.y >= 28)
 		{
 			Vector3 minPos = transform.position;
 			minPos.y = 28;
@@ -140,11 +140,12 @@ public class GoHancontroller1 : MonoBehaviour
 		PlayerPrefs.SetInt("Coins", this.coin);
 
 		
-		// Stance entry only clears controll; it comes back on when "Attack" is released.
+		// Stance entry clears controll and starts the istan dodge, which turns it back on after 0.2 s.
 		if(CrossPlatformInputManager.GetButtonDown("Istance") && !istance)
 		{
 			controll = false;
 			istance = true;
+			StartCoroutine(istan());
 		}
 		
 		
@@ -596,10 +597,10 @@ public class GoHancontroller1 : MonoBehaviour
 					if(Ki > 300 &&  SSJform == 0)
 					StartCoroutine(TransformSSJ());
 					
-					if(Ki > 400&&  SSJform == 1)
+					else if(Ki > 400&&  SSJform == 1)
 					StartCoroutine(TransformSSJ());
 					
-					if(Ki >= 500 &&  SSJform == 2)
+					else if(Ki >= 500 &&  SSJform == 2)
 					StartCoroutine(TransformSSJ());
 				}
 				

@@ -108,8 +108,8 @@ public class Gotencontroller : MonoBehaviour {
 		
 			
 			
-			// Hard floor at y = 28. Anything below is snapped back up, whatever the colliders do.
-			if(transform.position.y < 28)
+			// Height is capped at 28. Anything above is brought back down, whatever the colliders do.
+			if(transform.position.y >= 28)
 				{
 					Vector3 floorPos = transform.position;
 					floorPos.y = 28;
@@ -128,6 +128,7 @@ public class Gotencontroller : MonoBehaviour {
 				{
 					controll = false;
 					istance = true;
+					StartCoroutine(istan());
 				}
 			}
 	
@@ -288,7 +289,7 @@ public class Gotencontroller : MonoBehaviour {
 						
 						if(grounded == false&& dash == false)
 					{	
-						if(GetComponent<Rigidbody>().velocity.y >= 0)
+						if(GetComponent<Rigidbody>().velocity.y < 0)
 						GetComponent<Animation>().CrossFade("Falling"); 
 						
 						Vector3 fallVel = GetComponent<Rigidbody>().velocity;
@@ -557,9 +558,9 @@ public class Gotencontroller : MonoBehaviour {
 						if(Ki > 300 && SSJform == 0)
 							StartCoroutine(TransformSSJ());
 						
-						if(Ki > 400 && SSJform == 1)
+						else if(Ki > 400 && SSJform == 1)
 							StartCoroutine(TransformSSJ());
-						if(Ki >= 500 && SSJform == 2)
+						else if(Ki >= 500 && SSJform == 2)
 							
 							StartCoroutine(TransformSSJ());
 							

@@ -120,6 +120,7 @@ public class Hancontroller : MonoBehaviour {
 		if (CrossPlatformInputManager.GetButtonDown ("Istance") && !istance) {
 			controll = false;
 			istance = true;
+			StartCoroutine (istan ());
 		}	
 
 		if (controll == true) {
@@ -433,10 +434,10 @@ public class Hancontroller : MonoBehaviour {
 				if (Ki > 300 && SSJform == 0)
 					StartCoroutine (TransformSSJ ());
 
-				if (Ki > 400 && SSJform == 1)
+				else if (Ki > 400 && SSJform == 1)
 					StartCoroutine (TransformSSJ ());
 
-				if (Ki >= 500 && SSJform == 2)
+				else if (Ki >= 500 && SSJform == 2)
 					StartCoroutine (TransformSSJ ());
 
 				transformCharge = 0;

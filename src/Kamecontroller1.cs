@@ -143,10 +143,11 @@ public class Kamecontroller1 : MonoBehaviour {
 
   //Istancia
   if(CrossPlatformInputManager.GetButtonDown("Istance") && !istance){
-   // Taking control away here stops all movement input until istance and controll are reset
-   // elsewhere.
+   // Taking control away here stops all movement input until the istan dodge started here
+   // resets istance and controll 0.2 s later.
    controll = false;
    istance = true;
+   StartCoroutine(istan());
   }
 
   //Controle ativado
@@ -509,10 +510,10 @@ public class Kamecontroller1 : MonoBehaviour {
      if(Ki > 300 &&SSJform == 0){
       StartCoroutine(TransformSSJ());
      }
-     if(Ki > 400 && SSJform == 1){
+     else if(Ki > 400 && SSJform == 1){
       StartCoroutine(TransformSSJ());
      }
-     if(Ki >= 500 && SSJform == 2){
+     else if(Ki >= 500 && SSJform == 2){
       StartCoroutine(TransformSSJ());
      }
      transformCharge = 0;

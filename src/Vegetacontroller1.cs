@@ -163,6 +163,7 @@ public class Vegetacontroller1 : MonoBehaviour
 		{
 			controll = false;
 			istance = true;
+			StartCoroutine(istan());
 		}
 
 		if(controll) 
@@ -477,9 +478,9 @@ public class Vegetacontroller1 : MonoBehaviour
 			Debug.Log("adadad");
 			if(Ki > 300 && SSJform == 0)
 				StartCoroutine(TransformSSJ());
-			if(Ki > 400 && SSJform == 1)
+			else if(Ki > 400 && SSJform == 1)
 				StartCoroutine(TransformSSJ());
-			if(Ki >= 500 && SSJform == 2)
+			else if(Ki >= 500 && SSJform == 2)
 				StartCoroutine(TransformSSJ());
 			transformCharge = 0;
 		}

@@ -126,13 +126,14 @@ public class controller : MonoBehaviour
 
         PlayerPrefs.SetInt("Coins", this.coin);
 
-        // Entering "istance" hands control away until the charge-release path below sets controll
-        // back to true.
+        // Entering "istance" hands control away and starts the istan dodge, which gives it back
+        // after 0.2 s.
         if (CrossPlatformInputManager.GetButtonDown("Istance") && !istance)
         {
 
             controll = false;
             istance = true;
+            StartCoroutine(istan());
 
         }
 
@@ -568,10 +569,10 @@ public class controller : MonoBehaviour
                 if (Ki > 300 && SSJform == 0)
                     StartCoroutine(TransformSSJ());
                 
-                if(Ki > 400 && SSJform == 1)
+                else if(Ki > 400 && SSJform == 1)
                     StartCoroutine(TransformSSJ());
 
-                if (Ki >= 500 && SSJform == 2)
+                else if (Ki >= 500 && SSJform == 2)
                     StartCoroutine(TransformSSJ());
 
 

@@ -431,23 +431,23 @@ public class controller4 : MonoBehaviour {
 			transformCharge = 2;
 		
 		if (Input.GetButtonUp("Especial") && transformCharge == 2){
-			if ( Ki  > 300 ){
+			if ( Ki  > 300 && SSJform == 0 ){
 				
 				if (SSJform == 0)
 					TransformSSJ();
 				
 			}
-			if ( Ki  > 400 ){
+			else if ( Ki  > 400 && SSJform == 1 ){
 			
 				if (SSJform == 1)
 					TransformSSJ();
 				
 			}
 			
-			// Each threshold is checked only against the form it advances from, so one release
+			// Each threshold is checked only when the one before did not fire, so one release
 			// raises SSJform by at most one step even when Ki is past several thresholds. Ki is
 			// never spent here, so a later release can go up again.
-			if ( Ki >= 500 ){
+			else if ( Ki >= 500 && SSJform == 2 ){
 				
 				if (SSJform == 2)
 					TransformSSJ();

@@ -445,11 +445,11 @@ public class controller5 : MonoBehaviour
 				{
 					TransformSSJ();
 				}
-				if (!(Ki <= 400) && SSJform == 1)
+				else if (!(Ki <= 400) && SSJform == 1)
 				{
 					TransformSSJ();
 				}
-				if (!(Ki < 500) && SSJform == 2)
+				else if (!(Ki < 500) && SSJform == 2)
 				{
 					TransformSSJ();
 				}

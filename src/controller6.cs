@@ -371,12 +371,12 @@ public class controller6 : MonoBehaviour
 					StartCoroutine(TransformSSJ());
 
 
-				if (!(Ki <= 400))
+				else if (!(Ki <= 400))
 				if(SSJform==1)
 					StartCoroutine(TransformSSJ());
 
 
-				if (!(Ki < 500))
+				else if (!(Ki < 500))
 					if(SSJform==2)
 					StartCoroutine(TransformSSJ());
 

@@ -88,8 +88,9 @@ public class controller7 : MonoBehaviour {
 		float hz = CrossPlatformInputManager.GetAxis("Horizontal");
 		if (hz != 0 && istance)
 		{
-			// Runs every frame while a horizontal axis is held in stance mode, so several istan
-			// coroutines can start before the first clears istance; each one costs 30 Ki.
+			// istance is cleared at once, so holding the axis in stance mode starts one istan
+			// (one dodge, 30 Ki).
+			istance = false;
 			StartCoroutine(istan());
 		}
 
@@ -457,11 +458,11 @@ public class controller7 : MonoBehaviour {
 				{
 					StartCoroutine(TransformSSJ());
 				}
-				if (Ki > 400 && SSJform == 1)
+				else if (Ki > 400 && SSJform == 1)
 				{
 					StartCoroutine(TransformSSJ());
 				}
-				if (Ki >= 500 && SSJform == 2)
+				else if (Ki >= 500 && SSJform == 2)
 				{
 					StartCoroutine(TransformSSJ());
 				}

@@ -87,12 +87,13 @@ public class controller8 : MonoBehaviour
 
     public virtual void Update()
     {
-        // Setting istance only once blocks a second press; it is cleared again when Attack is
-        // released.
+        // Setting istance only once blocks a second press; istan clears it again after its 0.2 s
+        // dodge.
         if (CrossPlatformInputManager.GetButtonDown("Istance") && !istance)
         {
             controll = false;
             istance = true;
+            StartCoroutine(istan());
         }
         if (controll)
         {
@@ -456,14 +457,11 @@ public class controller8 : MonoBehaviour
                 if (transformCharge == 2)
                 {
                     Debug.Log("adadad");
-                    if (SSJform == 0)
-                        if (!(Ki <= 300))
+                    if (SSJform == 0 && !(Ki <= 300))
                             StartCoroutine(TransformSSJ());
-                    if (SSJform == 1)
-                        if (!(Ki <= 400))
+                    else if (SSJform == 1 && !(Ki <= 400))
                             StartCoroutine(TransformSSJ());
-                    if (SSJform == 2)
-                        if (Ki >= 500)
+                    else if (SSJform == 2 && Ki >= 500)
                             StartCoroutine(TransformSSJ());
                     transformCharge = 0;
                 }

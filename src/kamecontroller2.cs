@@ -178,6 +178,7 @@ public class Kamecontroller2 : MonoBehaviour
         {
             controll = false;
             istance = true;
+            StartCoroutine(istan());
         }
 
         if (controll == true)
@@ -511,9 +512,9 @@ public class Kamecontroller2 : MonoBehaviour
                 print("adadad");
                 if (Ki > 300 && SSJform == 0)
                     StartCoroutine(TransformSSJ());
-                if (Ki > 400 && SSJform == 1)
+                else if (Ki > 400 && SSJform == 1)
                     StartCoroutine(TransformSSJ());
-                if (Ki >= 500 && SSJform == 2)
+                else if (Ki >= 500 && SSJform == 2)
                     StartCoroutine(TransformSSJ());
                 transformCharge = 0;
             }
