@@ -114,7 +114,7 @@ public class RaditzBoss : MonoBehaviour {
 		
 		// When the cooldown ends the armour returns with 3 points and picks attack type 1 or 2;
 		// Random.Range with ints excludes 3.
-		if(reativararmadura<=0)
+		if(reativararmadura<0)
 		{
 			reativararmadura = 0;
 			superarmaduraVida=3; 
@@ -276,13 +276,11 @@ public class RaditzBoss : MonoBehaviour {
 		
 	}
 
-	/// <summary>
-	/// ataqueimpacto never sets attack, so it is started again every frame while in range.
-	/// </summary>
 	public IEnumerator ataqueimpacto () 
 	{
 		
 	GetComponent<Animation> ().CrossFade ("Dash_008");
+		attack =true; 
 		
 		yield return new WaitForSeconds(1); 
 		
@@ -292,7 +290,7 @@ public class RaditzBoss : MonoBehaviour {
 		Instantiate(atkmax, target.transform.position, target.transform.rotation);
 		
 		yield return new WaitForSeconds(timtoattack);
-		
+		attack=false; 
 		especialui.active=false; 
 		
 	}

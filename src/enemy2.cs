@@ -205,15 +205,13 @@ public class enemy2 : MonoBehaviour
 								
 			}	
 				
-		// A special hit deals 3 damage at once and sets controll to false. Hit never restores it,
-		// so the enemy stays frozen.
+		// A special hit deals 3 damage at once and sets controll to false; HitEspecial restores it
+		// after 1 s.
 		if (coli.gameObject.tag == "PlayerEspecial") {
 				
 				//AQUI O PLAYER
 				controll = false;
-				Hit();
-				Hit();
-				Hit();
+				StartCoroutine(HitEspecial());
 								
 			}	
 		

@@ -108,16 +108,16 @@ public class random2dmoveCell : MonoBehaviour {
 			superarmadura = true;
 		}
 
-		// Armour refill timer. When it reaches zero, armour resets to 3 points and, if the player
-		// is at least twice mindist away, the ranged ataqueimpacto2 fires.
+		// Armour refill timer. When it drops below zero, armour resets to 3 points and, if the
+		// player is within twice mindist, the area attack ataqueimpacto2 fires.
 		if((reativararmadura) >0)
 			(reativararmadura) -= Time.deltaTime;
 
-		if((reativararmadura) <=0){
+		if((reativararmadura) <0){
 		(reativararmadura) =0;
 			superarmaduraVida =3;
 			superAreact = false;
-			if(dist >= mindist*2){
+			if(dist < mindist*2){
 			StartCoroutine (ataqueimpacto2 ());
 			}
 		}
