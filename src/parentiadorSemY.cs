@@ -14,8 +14,8 @@ public class ParentiadorSemY : MonoBehaviour {
 	
 	void Update () {
 			// Each axis is copied separately because Transform.position returns a copy that must
-			// be written back. The end result is that this object sits on the target's position
-			// every frame.
+			// be written back. The end result is that this object follows the target's x and z
+			// every frame and keeps its own y.
 			float pos;
 			pos = target.transform.position.x;
 			Vector3 newPos1 = this.gameObject.transform.position;
@@ -27,10 +27,6 @@ public class ParentiadorSemY : MonoBehaviour {
 			newPos2.z = pos;
 			this.gameObject.transform.position = newPos2;
 			
-			pos = target.transform.position.y;
-			Vector3 newPos3 = this.gameObject.transform.position;
-			newPos3.y = pos;
-			this.gameObject.transform.position = newPos3;
 						
 			if (rot1 == true){
 				float rot;
