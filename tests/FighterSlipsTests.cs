@@ -11,14 +11,7 @@ public class FighterSlipsTests : SceneTest
         Host.Reset();
         Ground();
         Canvas();
-        MonoBehaviour f = make();
-        if (f is Kamecontroller2 k) // its inspector holds a weapon for each of the forms 0 to 3
-        {
-            GameObject w = Obj("weapons3", parent: k.gameObject);
-            w.AddComponent<invisibilidade>();
-            k.weapons = k.weapons.Append(w).ToArray();
-        }
-        return f;
+        return make();
     }
 
     [Fact]

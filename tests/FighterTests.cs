@@ -126,11 +126,6 @@ public class FighterTests : SceneTest
     public void Kamecontroller2FightsAndItsFullChargeShowsTheFormsWeapon()
     {
         Kamecontroller2 f = Stage<Kamecontroller2>();
-        // Its prefab holds a weapon and a full-charge blast for each form, 0 to 3.
-        GameObject weapon3 = Obj("weapons3", parent: f.gameObject);
-        weapon3.AddComponent<invisibilidade>();
-        f.weapons = f.weapons.Append(weapon3).ToArray();
-        f.kiblastMaxObj = f.kiblastMaxObj.Append(Prefab("kiblastMaxObj3")).ToArray();
         RunsAndJumps(f);
         Fights(f, "KameHa", 1, "chargekameha");
 

@@ -60,7 +60,8 @@ public abstract class SceneTest
     };
 
     // A fighter as its prefab holds it, standing at `at` (its feet 1 below): a body, a 1x2x1 box, the
-    // parts it switches on and off as children (each with invisibilidade), and prefabs for what it spawns.
+    // parts it switches on and off as children (each with invisibilidade), and prefabs for what it spawns;
+    // each array holds at least four, one for each form 0 to 3.
     protected static T Fighter<T>(Vector3 at) where T : MonoBehaviour
     {
         GameObject go = Box(typeof(T).Name, at, new Vector3(1, 2, 1), "Player");
@@ -76,7 +77,7 @@ public abstract class SceneTest
                 field.SetValue(f, isPrefab ? Prefab(field.Name) : Part(go, field.Name));
             else if (field.FieldType == typeof(GameObject[]))
             {
-                int n = (field.GetValue(f) as GameObject[])?.Length ?? 4;
+                int n = Math.Max((field.GetValue(f) as GameObject[])?.Length ?? 0, 4);
                 field.SetValue(f, Enumerable.Range(0, n).Select(i => isPrefab ? Prefab(field.Name + i) : Part(go, field.Name + i)).ToArray());
             }
             else if (field.Name == "comboexectim")
