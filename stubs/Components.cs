@@ -50,7 +50,6 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0;
         public void SetTrigger(string name) { trigger = name; }
     }
 
@@ -94,9 +93,7 @@ namespace UnityEngine
     {
         [NonSerialized] Matrix4x4? projection;
 
-        public float fieldOfView { get; set; } = 60;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000;
+        const float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000;
 
         // The first running camera tagged "MainCamera".
         public static Camera main => Host.Live().Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);

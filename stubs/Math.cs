@@ -344,8 +344,7 @@ namespace UnityEngine
     {
         internal static System.Random rng = new System.Random(1);
 
-        // Seeds the generator, so a run can be repeated.
-        public static void InitState(int seed) { rng = new System.Random(seed); }
+        internal static void InitState(int seed) { rng = new System.Random(seed); }
 
         // max is left out.
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);

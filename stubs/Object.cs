@@ -137,7 +137,7 @@ namespace UnityEngine
             set => selfActive = value;
         }
 
-        public bool activeInHierarchy => selfActive && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => selfActive && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
         internal bool inScene => !destroyed && !transform.root.gameObject.isPrefab;
 

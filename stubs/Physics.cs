@@ -78,7 +78,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
+        internal float distance { get; set; }
     }
 
     public struct Ray
