@@ -1,23 +1,13 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class EnemySlipsTests : SceneTest
 {
-    // An enemy as its prefab holds it: a 1x1x1 box, its parts as children and prefabs for what it spawns.
+    // An enemy built as EnemyTests builds it, standing at `at`.
     static T Enemy<T>(Vector3 at) where T : MonoBehaviour
     {
-        GameObject go = Box(typeof(T).Name, at, Vector3.one, "Enemy");
-        go.AddComponent<Rigidbody>().useGravity = false;
-        go.AddComponent<Animation>();
-        T e = go.AddComponent<T>();
-        foreach (FieldInfo field in typeof(T).GetFields())
-        {
-            if (field.FieldType == typeof(GameObject) && field.Name != "player")
-                field.SetValue(e, field.Name.StartsWith("atk") ? Prefab(field.Name) : Obj(field.Name, at, parent: go));
-            if (field.FieldType == typeof(GameObject[]))
-                field.SetValue(e, new[] { Prefab(field.Name) });
-        }
+        var e = (T)EnemyTests.Enemy(typeof(T));
+        e.transform.position = at;
         return e;
     }
 
@@ -82,7 +72,7 @@ public class EnemySlipsTests : SceneTest
     public void Enemy2TakesThreeFromASpecialAndMovesAgainAfterOneSecond()
     {
         Ground();
-        enemy2 e = Enemy<enemy2>(new Vector3(0, 0.5f, 0));
+        enemy2 e = Enemy<enemy2>(new Vector3(0, 1, 0));
         e.GetComponent<Rigidbody>().useGravity = true;
         e.vida = 10;
         e.controll = true;

@@ -20,7 +20,7 @@ public class EnemyTests : SceneTest
     // An enemy as its prefab holds it at the origin, facing +x: a body with a 1x2x1 box, its Animation,
     // the parts it points at as children (targets 1 ahead), prefabs for its attacks and two drops.
     // Its armour starts broken, with a long cooldown; the armour test sets its own.
-    static MonoBehaviour Enemy(Type type)
+    internal static MonoBehaviour Enemy(Type type)
     {
         GameObject go = Box(type.Name, Vector3.zero, new Vector3(1, 2, 1), "Enemy");
         go.transform.forward = right;
