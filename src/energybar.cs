@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The HUD's energy bar and life bar. The fighters write their Ki to energy and their vida to life
-/// each frame; each bar's x scale shows its value over its maximum.
+/// each frame; each bar's x scale shows its value over its maximum, from empty to full.
 /// </summary>
 [System.Serializable]
 public class energybar : MonoBehaviour
@@ -14,11 +14,11 @@ public class energybar : MonoBehaviour
 	// After the fighters' Update, so the bars show this frame's values.
 	void LateUpdate () {
 		Vector3 scale = energyBar.localScale;
-		scale.x = energy / maxenergy;
+		scale.x = Mathf.Clamp(energy / maxenergy, 0, 1);
 		energyBar.localScale = scale;
 
 		scale = lifeBar.localScale;
-		scale.x = life / maxlife;
+		scale.x = Mathf.Clamp(life / maxlife, 0, 1);
 		lifeBar.localScale = scale;
 	}
 }
