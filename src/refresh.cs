@@ -9,7 +9,7 @@ public class refresh : MonoBehaviour {
 	/// Reloads the current scene. Nothing is called from here, so something outside this class must
 	/// invoke it.
 	/// </summary>
-	void Refresh () {
+	public void Refresh () {
 		Application.LoadLevel(Application.loadedLevel);
 	}
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,10 +6,6 @@ using Xunit;
 public class MenuTests : SceneTest
 {
     static T Ui<T>() where T : MonoBehaviour => Obj(typeof(T).Name).AddComponent<T>();
-
-    // As the engine calls a button's or an animation's event: by name, public or not.
-    static void Call(MonoBehaviour b, string method) =>
-        b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(b, null);
 
     [Fact]
     public void ButtonsLoadTheirLevelReloadGoToTheMenuOrQuit()
@@ -28,7 +23,7 @@ public class MenuTests : SceneTest
 
         var reload = Ui<refresh>();
         Host.Step();
-        Call(reload, "Refresh");
+        reload.Refresh();
         Host.Step();
         Assert.Equal(4, Application.loadedLevel);
         Assert.False(reload);
