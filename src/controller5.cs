@@ -109,8 +109,8 @@ public class controller5 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// While controll is false (charging Ki or in hit stun), only releasing the Ki button is
-		// handled, in the else branch at the end.
+		// While controll is false (charging Ki or in hit stun), only the Ki charge and releasing
+		// the Ki button are handled.
 		if (controll)
 		{
 			GetComponent<Animation>()["Dash_007"].speed = 2;
@@ -382,47 +382,50 @@ public class controller5 : MonoBehaviour
 			{
 				combo = 0;
 			}
-			// Holding Ki locks out all other input; gain slows to a third above 300 and a quarter
-			// above 400, e.g. with kichargespeed 60, 60, 20 and 15 Ki per second.
-			if (UnityEngine.Input.GetButton("Ki"))
+		}
+		// Holding Ki charges outside the controll check and locks out all other input; gain slows
+		// to a third from 300 and a quarter from 400, e.g. with kichargespeed 60, 60, 20 and 15 Ki per second.
+		if (UnityEngine.Input.GetButton("Ki"))
+		{
+			controll = false;
+			if (!(Ki >= 300))
 			{
-				controll = false;
-				if (!(Ki >= 300))
-				{
-					Ki += Time.deltaTime * kichargespeed;
-				}
-				if (!(Ki <= 300) && !(Ki >= 400))
-				{
-					Ki += Time.deltaTime * kichargespeed / 3;
-				}
-				if (!(Ki <= 400))
-				{
-					Ki += Time.deltaTime * kichargespeed / 4;
-				}
-				GetComponent<Animation>().Play("Dash_012");
-				GetComponent<Animation>().Stop("Dash_001");
-				if (SSJform == 0)
-				{
-					auras[0].active = true;
-				}
+				Ki += Time.deltaTime * kichargespeed;
 			}
-			else
+			if (!(Ki < 300) && !(Ki >= 400))
 			{
-				// Releasing Ki turns off every aura here, but the form checks below turn the
-				// current form's aura back on in the same frame.
-				auras[0].active = false;
-				auras[1].active = false;
-				auras[2].active = false;
-				auras[3].active = false;
+				Ki += Time.deltaTime * kichargespeed / 3;
 			}
-			if (UnityEngine.Input.GetButtonUp("Ki"))
+			if (!(Ki < 400))
 			{
-				controll = true;
+				Ki += Time.deltaTime * kichargespeed / 4;
 			}
-			if (!(Ki <= kimax))
+			GetComponent<Animation>().Play("Dash_012");
+			GetComponent<Animation>().Stop("Dash_001");
+			if (SSJform == 0)
 			{
-				Ki = kimax;
+				auras[0].active = true;
 			}
+		}
+		else
+		{
+			// Releasing Ki turns off every aura here, but the form checks below turn the
+			// current form's aura back on in the same frame.
+			auras[0].active = false;
+			auras[1].active = false;
+			auras[2].active = false;
+			auras[3].active = false;
+		}
+		if (UnityEngine.Input.GetButtonUp("Ki"))
+		{
+			controll = true;
+		}
+		if (!(Ki <= kimax))
+		{
+			Ki = kimax;
+		}
+		if (controll)
+		{
 			if (UnityEngine.Input.GetButtonDown("Especial") && atktimer == 0 && !(Ki <= 30))
 			{
 				GetComponent<Animation>().Play("Dash_005");

@@ -416,14 +416,14 @@ public class controller6 : MonoBehaviour
 		{
 			controll = false;
 			// Charging slows by stage: full rate below 300, a third from 300 to 400, a quarter
-			// above 400. The 300 band uses one branch, then the next, within one frame.
+			// from 400. The 300 band uses one branch, then the next, within one frame.
 			if (!(Ki >= 300))
 				Ki += Time.deltaTime * kichargespeed;
 
-				if (!(Ki<=300))if (!(Ki >= 400))
+				if (!(Ki<300))if (!(Ki >= 400))
 					Ki += Time.deltaTime * kichargespeed / 3;
 
-			if (!(Ki<=400))
+			if (!(Ki<400))
 			Ki += Time.deltaTime * kichargespeed / 4;
 			GetComponent<Animation> ().Play ("Dash_012");
 			GetComponent<Animation> ().Stop ("Dash_001");

@@ -505,13 +505,12 @@ public class controller7 : MonoBehaviour {
 			// Charging runs outside the controll block and blocks movement until the Ki button is
 			// released.
 			controll = false;
-			// Ki charges at full speed below 300, a third between 300 and 400 and a quarter above
-			// 400; exactly 300 or 400 gains nothing that frame.
+			// Ki charges at full speed below 300, a third from 300 to 400 and a quarter from 400.
 			if (Ki < 300)
 			{Ki += Time.deltaTime * kichargespeed;}
-			if (Ki > 300 && Ki < 400)
+			if (Ki >= 300 && Ki < 400)
 			{Ki += Time.deltaTime * kichargespeed/3;}
-			if (Ki > 400)
+			if (Ki >= 400)
 			{Ki += Time.deltaTime * kichargespeed/4;}
 			GetComponent<Animation>().Play("Dash_012");
 			GetComponent<Animation>().Stop("Dash_001");

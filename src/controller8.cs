@@ -504,8 +504,7 @@ public class controller8 : MonoBehaviour
 
         // This block runs even while controll is false, so Ki charging still works when other
         // input is locked. After holding Attack for 0.2 s, control is locked and Ki fills more
-        // slowly above 300 and 400. At exactly 300 or exactly 400, no branch matches and Ki does
-        // not rise.
+        // slowly from 300 and from 400.
         if (CrossPlatformInputManager.GetButton("Attack"))
         {
 
@@ -516,9 +515,9 @@ public class controller8 : MonoBehaviour
                 istance = true;
                 if (Ki < 300)
                     Ki += Time.deltaTime * kichargespeed;
-                if (Ki > 300 && Ki < 400)
+                if (Ki >= 300 && Ki < 400)
                     Ki += Time.deltaTime * kichargespeed / 3;
-                if (Ki > 400)
+                if (Ki >= 400)
                     Ki += Time.deltaTime * kichargespeed / 4;
 
                 GetComponent<Animation>().Play("Dash_012");

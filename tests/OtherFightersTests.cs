@@ -304,6 +304,26 @@ public class OtherFightersTests : SceneTest
     }
 
     [Fact]
+    public void HoldingTheChargeRaisesKiThrough300And400ToKimaxAndReleaseGivesControlBack()
+    {
+        foreach (var build in kiSpenders)
+        {
+            Host.Reset();
+            Ground();
+            dynamic f = build(new Vector3(0, 1, 0));
+            Run(0.2f);
+            string charge = build == kiSpenders[3] ? "Attack" : "Ki";
+            Press(charge);
+            Run(16);
+            Assert.False((bool)f.controll);
+            Assert.Equal(500, (float)f.Ki);
+            Release(charge);
+            Host.Step();
+            Assert.True((bool)f.controll);
+        }
+    }
+
+    [Fact]
     public void HitsLandWhileChargingKiOnController5ButNotOnTheLaterFighters()
     {
         foreach (var (build, vida) in new[] { (formed[1], 9), (formed[2], 10), (formed[3], 10), (formed[4], 10) })
