@@ -52,8 +52,8 @@ public class SpawnMagicPot1 : MonoBehaviour {
 	public void FixedUpdate()
 	{
 		inimigosmortos = PlayerPrefs.GetInt("inimigosmortos");
-		// Update reads this array, so the enemy count lags by up to one physics step; a wave can
-		// start again before new spawns are found.
+		// Update reads this array, so the enemy count lags by up to one physics step; a top-up
+		// searches again, so the next Update counts its new spawns.
 		enemies = GameObject.FindGameObjectsWithTag("Enemy"); 
 	}
 	
@@ -90,6 +90,7 @@ public class SpawnMagicPot1 : MonoBehaviour {
 		{
 			
 			Spawn2();
+			enemies = GameObject.FindGameObjectsWithTag("Enemy"); 
 			Spawnbool2=false; 
 			print("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk"); 
 		}

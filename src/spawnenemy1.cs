@@ -59,7 +59,7 @@ public class spawnenemy1 : UnityEngine.MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		// Enemies are searched by tag once per physics step, so Update may see a list up to one
-		// step old.
+		// step old; a wave trigger searches again, so the next Update counts the new wave.
 		inimigosmortos = UnityEngine.PlayerPrefs.GetInt("inimigosmortos");
 		enemies = UnityEngine.GameObject.FindGameObjectsWithTag("Enemy");
 	}
@@ -103,6 +103,7 @@ public class spawnenemy1 : UnityEngine.MonoBehaviour
 		if (Spawnbool2 == flag && b <= aai)
 		{
 			Spawn2();
+			enemies = UnityEngine.GameObject.FindGameObjectsWithTag("Enemy");
 			Spawnbool2 = false;
 			UnityEngine.Debug.Log((object)"IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
 		}

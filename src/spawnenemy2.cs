@@ -99,6 +99,7 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 		if (Spawnbool2 == flag && b <= aai)
 		{
 			Spawn2();
+			enemies = UnityEngine.GameObject.FindGameObjectsWithTag("Enemy");
 			Spawnbool2 = false;
 			UnityEngine.Debug.Log((object)"IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
 			Waveaction();

@@ -254,6 +254,30 @@ public class WaveTests : SceneTest
         StandAt("Enemy", "SpawnPointMagicPot", 3 + 3);
     }
 
+    // The player pauses in the frame after a top-up: Update runs on, FixedUpdate does not, so the list
+    // of enemies the spawner holds is the one from before the top-up (as at a frame rate above the physics rate).
+    [Theory]
+    [InlineData("spawnenemy1")]
+    [InlineData("spawnenemy2")]
+    [InlineData("SpawnMagicPot1")]
+    public void ATopUpSpawnsOnceThoughUpdateRunsAgainBeforeFixedUpdate(string spawner)
+    {
+        for (int i = 0; i < 4; i++) Obj("SpawnPointMagicPot" + i, new Vector3(i * 3, 4, 0));
+        MonoBehaviour s = spawner == "spawnenemy1" ? Stage<spawnenemy1>(3, 1) : spawner == "spawnenemy2" ? Stage<spawnenemy2>(3, 1) : Stage<SpawnMagicPot1>(3, 1);
+        if (s is SpawnMagicPot1) Set(s, "spawnPoints", new Transform[4]);
+        var pause = Obj("Pause").AddComponent<PauseMenu>();
+        pause.MenuUI = Obj("PauseUI");
+        Obj("Enemy(Clone)", tag: "Enemy");
+        Host.Step();
+        Assert.Equal(1 + 2, Count("Enemy(Clone)"));
+
+        pause.OpenMenu();
+        Run(0.5f);
+        Assert.Equal(1 + 2, Count("Enemy(Clone)"));
+        if (s is spawnenemy2) Assert.Equal(2, PlayerPrefs.GetInt("Wave"));
+        Assert.Empty(Debug.errors);
+    }
+
     [Fact]
     public void SpawnAndroidsPutsEachAndroidAtItsTarget()
     {
