@@ -7,7 +7,7 @@ public class CameraLookToboss : MonoBehaviour {
 	public void Start() {}
 
 	public void Update() {
-		if (boss == null)
+		if (boss == null && GameObject.Find("Raditz1"))
 			boss = GameObject.Find("Raditz1").transform;
 		if (look && boss) {
 			transform.position = Vector3.MoveTowards(transform.position, boss.position, moveSpeed * Time.deltaTime);

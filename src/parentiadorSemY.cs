@@ -13,6 +13,7 @@ public class ParentiadorSemY : MonoBehaviour {
 	}
 	
 	void Update () {
+			if (target == null) return;
 			// Each axis is copied separately because Transform.position returns a copy that must
 			// be written back. The end result is that this object follows the target's x and z
 			// every frame and keeps its own y.

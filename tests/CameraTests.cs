@@ -75,6 +75,22 @@ public class CameraTests : SceneTest
     }
 
     [Fact]
+    public void CameraLookTobossWaitsWithoutErrorsWhileNoBossStands()
+    {
+        GameObject cam = Obj("Camera", new Vector3(0, 0, -10));
+        var look = cam.AddComponent<CameraLookToboss>();
+        (look.moveSpeed, look.look) = (5, true);
+        Run(0.5f);
+        Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
+        GameObject boss = Obj("Raditz1", new Vector3(10, 4, 0));
+        Run(0.5f);
+        Assert.True(cam.transform.position.x > 1);
+        Object.Destroy(boss);
+        Run(0.5f);
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
     public void CameraLimitsFollowThePlayerWithinItsBox()
     {
         GameObject cam = Obj("Camera", new Vector3(0, 2, -10));
