@@ -139,17 +139,16 @@ public class random2dmove : MonoBehaviour
             transform.rotation = new Quaternion(0, transform.rotation.y, transform.rotation.z, transform.rotation.w);
             transform.rotation = new Quaternion(transform.rotation.x, transform.rotation.y, 0, transform.rotation.w);
 
-            // At a side edge a new heading is rolled with its x sign flipped, pointing back
-            // inward. The change flag blocks further flips for one second, so an enemy resting on
-            // the edge does not flip every frame.
+            // At a side edge a new heading is rolled with its x pointing back inward, each frame
+            // the enemy is on the edge. The change flag then blocks a top, bottom or ground flip
+            // for one second.
             if (transform.position.x >= maxX || transform.position.x <= minX)
             {
-                randomX = UnityEngine.Random.Range(-48f, 48f);
+                randomX = Mathf.Abs(UnityEngine.Random.Range(-48f, 48f)) * (transform.position.x >= maxX ? -1 : 1);
                 randomY = UnityEngine.Random.Range(1f, 25f);
 
                 if (!change)
                 {
-                    randomX = -randomX;
                     change = true;
                     StartCoroutine(chan());
                 }
@@ -159,9 +158,9 @@ public class random2dmove : MonoBehaviour
                 if (!change)
                 {
                     // At a top or bottom edge the vertical direction is rerolled in -25 to 25 and
-                    // negated. Only y changes here, so horizontal travel continues.
-                    randomY = UnityEngine.Random.Range(-25f, 25f);
-                    randomY = -randomY;
+                    // pointed inward. Only y changes here, so horizontal travel continues.
+                    randomY = Mathf.Abs(UnityEngine.Random.Range(-25f, 25f));
+                    if (transform.position.y >= maxY) randomY = -randomY;
                     change = true;
                     StartCoroutine(chan());
                 }
@@ -241,7 +240,7 @@ public class random2dmove : MonoBehaviour
 
     void OnCollisionEnter(Collision col)
     {
-        // Bouncing off ground uses the same flipped reroll as the side edges.
+        // Bouncing off ground rerolls the heading upward, with x flipped at most once a second.
         if (col.gameObject.tag == "Ground")
         {
             randomX = UnityEngine.Random.Range(-48f, 48f);

@@ -32,16 +32,15 @@ public class random2dmove1 : MonoBehaviour
         transform.rotation = new Quaternion(0, transform.rotation.y, transform.rotation.z, transform.rotation.w);
         transform.rotation = new Quaternion(transform.rotation.x, transform.rotation.y, 0, transform.rotation.w);
 
-        // At a side edge the heading is rerolled with x flipped to point inward. The change flag
-        // allows one flip per second.
+        // At a side edge the heading is rerolled with x pointing inward. The change flag then
+        // holds off a top or bottom flip for one second.
         if (transform.position.x >= maxX || transform.position.x <= minX)
         {
-            randomX = UnityEngine.Random.Range(-48f, 48f);
+            randomX = Mathf.Abs(UnityEngine.Random.Range(-48f, 48f)) * (transform.position.x >= maxX ? -1 : 1);
             randomY = UnityEngine.Random.Range(1f, 25f);
 
             if (!change)
             {
-                randomX = -randomX;
                 change = true;
                 StartCoroutine(chan());
             }
@@ -50,9 +49,9 @@ public class random2dmove1 : MonoBehaviour
         if (transform.position.y >= maxY || transform.position.y <= minY)
             if (!change)
             {
-                // A top or bottom edge rerolls and negates only the vertical part.
-                randomY = UnityEngine.Random.Range(-25f, 25f);
-                randomY = -randomY;
+                // A top or bottom edge rerolls only the vertical part, pointing it inward.
+                randomY = Mathf.Abs(UnityEngine.Random.Range(-25f, 25f));
+                if (transform.position.y >= maxY) randomY = -randomY;
                 change = true;
                 StartCoroutine(chan());
             }

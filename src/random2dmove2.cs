@@ -124,16 +124,15 @@ public class random2dmove2 : MonoBehaviour
             transform.rotation = new Quaternion(0, transform.rotation.y, transform.rotation.z, transform.rotation.w);
             transform.rotation = new Quaternion(transform.rotation.x, transform.rotation.y, 0, transform.rotation.w);
 
-            // At a side edge the heading is rerolled with x flipped. The change flag blocks repeat
-            // flips for one second.
+            // At a side edge the heading is rerolled with x pointing inward. The change flag then
+            // blocks a top or bottom flip for one second.
             if (transform.position.x >= maxX || transform.position.x <= minX)
             {
-                randomX = UnityEngine.Random.Range(-48f, 48f);
+                randomX = Mathf.Abs(UnityEngine.Random.Range(-48f, 48f)) * (transform.position.x >= maxX ? -1 : 1);
                 randomY = UnityEngine.Random.Range(1f, 25f);
 
                 if (!change)
                 {
-                    randomX = -randomX;
                     change = true;
                     StartCoroutine(chan());
                 }
@@ -142,9 +141,9 @@ public class random2dmove2 : MonoBehaviour
             if (transform.position.y >= maxY || transform.position.y <= minY)
                 if (!change)
                 {
-                    // A vertical edge rerolls and negates only the y direction.
-                    randomY = UnityEngine.Random.Range(-25f, 25f);
-                    randomY = -randomY;
+                    // A vertical edge rerolls only the y direction, pointing it inward.
+                    randomY = Mathf.Abs(UnityEngine.Random.Range(-25f, 25f));
+                    if (transform.position.y >= maxY) randomY = -randomY;
                     change = true;
                     StartCoroutine(chan());
                 }

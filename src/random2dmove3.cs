@@ -217,25 +217,24 @@ public class random2dmove3 : UnityEngine.MonoBehaviour
 			float num4 = quaternion.z = (float)num3;
 			UnityEngine.Quaternion quaternion3;
 			this.transform.rotation = (quaternion3 = quaternion);
-			// At a side edge, pick a new direction and flip X. The change flag blocks another flip
-			// for 1 s so the body cannot flip back while it is still outside the box.
+			// At a side edge, pick a new direction with X pointing inward. The change flag then
+			// blocks a top, bottom or ground flip for 1 s.
 			if (this.transform.position.x >= this.maxX || this.transform.position.x <= this.minX)
 			{
-				this.randomX = UnityEngine.Random.Range(-48f, 48f);
+				this.randomX = UnityEngine.Mathf.Abs(UnityEngine.Random.Range(-48f, 48f)) * (this.transform.position.x >= this.maxX ? -1 : 1);
 				this.randomY = UnityEngine.Random.Range(1f, 25f);
 				if (!this.change)
 				{
-					this.randomX = -this.randomX;
 					this.change = true;
 					this.StartCoroutine(this.chan());
 				}
 			}
-			// At the top or bottom, re-roll Y over the full -25..25 range, not just upward, and
-			// then negate it.
+			// At the top or bottom, re-roll Y over the full -25..25 range, then point it
+			// inward.
 			if ((this.transform.position.y >= this.maxY || this.transform.position.y <= this.minY) && !this.change)
 			{
-				this.randomY = UnityEngine.Random.Range(-25f, 25f);
-				this.randomY = -this.randomY;
+				this.randomY = UnityEngine.Mathf.Abs(UnityEngine.Random.Range(-25f, 25f));
+				if (this.transform.position.y >= this.maxY) this.randomY = -this.randomY;
 				this.change = true;
 				this.StartCoroutine(this.chan());
 			}

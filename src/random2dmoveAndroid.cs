@@ -200,15 +200,14 @@ public class random2dmoveAndroid : MonoBehaviour
             Quaternion rotation2 = this.transform.rotation;
             rotation2.z = (float)num2;
             this.transform.rotation = rotation2;
-            // Touching the x bounds picks a new direction with x mirrored; change limits flips to
-            // one per second through chan.
+            // Touching the x bounds picks a new direction with x pointing inward; change then
+            // holds off a top, bottom or ground flip for one second through chan.
             if (this.transform.position.x >= this.maxX || this.transform.position.x <= this.minX)
             {
-                this.randomX = UnityEngine.Random.Range(-48f, 48f);
+                this.randomX = Mathf.Abs(UnityEngine.Random.Range(-48f, 48f)) * (this.transform.position.x >= this.maxX ? -1f : 1f);
                 this.randomY = UnityEngine.Random.Range(1f, 25f);
                 if (!this.change)
                 {
-                    this.randomX = -this.randomX;
                     this.change = true;
                     this.StartCoroutine(this.chan());
                 }
@@ -217,8 +216,8 @@ public class random2dmoveAndroid : MonoBehaviour
             {
                 if (!this.change)
                 {
-                    this.randomY = UnityEngine.Random.Range(-25f, 25f);
-                    this.randomY = -this.randomY;
+                    this.randomY = Mathf.Abs(UnityEngine.Random.Range(-25f, 25f));
+                    if (this.transform.position.y >= this.maxY) this.randomY = -this.randomY;
                     this.change = true;
                     this.StartCoroutine(this.chan());
                 }

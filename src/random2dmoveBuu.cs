@@ -175,21 +175,20 @@ public class random2dmoveBuu : MonoBehaviour
             roamRotZ = this.transform.rotation;
             roamRotZ.z = roamTiltZ;
             this.transform.rotation = roamRotZ;
-            // On reaching a side edge the heading is rerolled and mirrored; change blocks a second
-            // flip for one second so the enemy can clear the edge without bouncing in place.
+            // On reaching a side edge the heading is rerolled with x pointing inward; change then
+            // blocks a top, bottom or ground flip for one second.
             if (this.transform.position.x >= this.maxX || (!(this.transform.position.x > this.minX))) {
-                this.randomX = UnityEngine.Random.Range(-48F, 48F);
+                this.randomX = Mathf.Abs(UnityEngine.Random.Range(-48F, 48F)) * (this.transform.position.x >= this.maxX ? -1 : 1);
                 this.randomY = UnityEngine.Random.Range(1F, 25F);
                 if (!this.change) {
-                    this.randomX = (-this.randomX);
                     this.change = true;
                     StartCoroutine(this.chan());
                 }
             }
             if (this.transform.position.y >= this.maxY || (!(this.transform.position.y > this.minY))) {
                 if (!this.change) {
-                    this.randomY = UnityEngine.Random.Range(-25F, 25F);
-                    this.randomY = (-this.randomY);
+                    this.randomY = Mathf.Abs(UnityEngine.Random.Range(-25F, 25F));
+                    if (this.transform.position.y >= this.maxY) this.randomY = (-this.randomY);
                     this.change = true;
                     StartCoroutine(this.chan());
                 }
@@ -269,8 +268,8 @@ public class random2dmoveBuu : MonoBehaviour
         if (col.gameObject.tag == "Ground") {
             this.randomX = UnityEngine.Random.Range(-48F, 48F);
             this.randomY = UnityEngine.Random.Range(1F, 25F);
-            // Hitting the ground flips the horizontal heading like a side edge does, sharing the
-            // same one-second change lock.
+            // Hitting the ground flips the horizontal heading, under the same one-second change
+            // lock as the edges.
             if (!this.change) {
                 this.randomX = (-this.randomX);
                 this.change = true;

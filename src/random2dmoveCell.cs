@@ -160,14 +160,13 @@ public class random2dmoveCell : MonoBehaviour {
 			transform.rotation = rot;
 			
 
-			// The change flag blocks another flip for one second (see chan), so an enemy still
-			// past the edge does not flip back every frame.
+			// At a side edge x is rerolled pointing inward; the change flag then blocks a top,
+			// bottom or ground flip for one second (see chan).
 			if(transform.position.x >= maxX || transform.position.x <= minX){
-				randomX = Random.Range (-48F, 48F);	
+				randomX = Mathf.Abs(Random.Range (-48F, 48F)) * (transform.position.x >= maxX ? -1 : 1);	
 				randomY = Random.Range (1F , 25F);
 				
 				 if(change == false){
-				randomX = -randomX;
 					change = true;
 					StartCoroutine (chan());
 				}
@@ -175,8 +174,8 @@ public class random2dmoveCell : MonoBehaviour {
 			}
 			if(transform.position.y >= maxY || transform.position.y <= minY){
 				 if(change == false){
-				randomY = Random.Range(-25F,25F);
-					randomY = -randomY;
+				randomY = Mathf.Abs(Random.Range(-25F,25F));
+					if(transform.position.y >= maxY) randomY = -randomY;
 					change = true;
 					 StartCoroutine (chan());
 				}

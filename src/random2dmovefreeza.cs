@@ -119,21 +119,21 @@ public class random2dmovefreeza : MonoBehaviour {
 			rot = transform.rotation;
 			rot.z = 0;
 			transform.rotation = rot;
-			// At an edge a new heading is drawn, and while change is set it is flipped at most
-			// once a second so the enemy does not jitter on the border.
+			// At a side edge a new heading is drawn with x pointing inward; change then blocks a
+			// top, bottom or ground flip for a second so the enemy does not jitter on the border.
 			if ((transform.position.x >= maxX) || !(transform.position.x > minX)) {
-				randomX = Random.Range(-48f, 48f);
+				randomX = Mathf.Abs(Random.Range(-48f, 48f)) * (transform.position.x >= maxX ? -1 : 1);
 				randomY = Random.Range(1f, 25f);
 				if (!change) {
-					randomX = -randomX;
 					change = true;
 					StartCoroutine(chan());
 				}
 			}
 			if ((transform.position.y >= maxY) || !(transform.position.y > minY))
 				if (!change) {
-					randomY = Random.Range(-25f, 25f);
-					randomY = -randomY;
+					randomY = Mathf.Abs(Random.Range(-25f, 25f));
+					if (transform.position.y >= maxY)
+						randomY = -randomY;
 					change = true;
 					StartCoroutine(chan());
 				}

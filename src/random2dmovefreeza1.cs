@@ -158,16 +158,15 @@ public class random2dmovefreeza1 : MonoBehaviour {
 			rotation.z = z;
 			transform.rotation = rotation;
     		    	
-	    	// On hitting a side edge a new random heading is drawn; the change flag plus chan()
-	    	// allow only one flip per second so it cannot jitter back and forth across the edge.
+	    	// On hitting a side edge a new random heading is drawn with x pointing inward; the
+	    	// change flag plus chan() then hold off a top, bottom or ground flip for one second.
 	    	if (transform.position.x >= maxX || transform.position.x <= minX) {
 	    		
-	    		randomX = Random.Range (-48f, 48f); // se o objeto bater a velocidade no x será alterada
+	    		randomX = Mathf.Abs(Random.Range (-48f, 48f)) * (transform.position.x >= maxX ? -1 : 1); // se o objeto bater a velocidade no x será alterada
 				randomY = Random.Range (1f, 25f); // se o objeto bater a velocidade no y será alterada
 				
 				if(!change) {
 					
-				  randomX = -randomX; // Caso a velocidade randomica caia no máximo do X ela mudara o valor negativo para positivo e vice e versa no area da screen / a algo do tamanho da tela
       			  change=true;  // Apenas para mudar uma velocidade no randomX e randomY, que é velocidade no X e velocidade no Y
       			  StartCoroutine(chan()); // Função para alterar uma velocidade a cada 1 segundo, pois algumas vezes ele se teletransportava pra fora da screen
       			  
@@ -178,8 +177,8 @@ public class random2dmovefreeza1 : MonoBehaviour {
 	    	if (transform.position.y >= maxY || transform.position.y <= minY) if(!change) {
 				
 				// Unlike the X edge, this draws a full ±25 range and does not touch randomX.
-				randomY = Random.Range (-25f, 25f);
-				randomY = -randomY; // Caso a velocidade randomica caia no máximo do Y ela mudara o valor negativo para positivo e vice e versa no area da screen / a algo do tamanho da tela
+				randomY = Mathf.Abs(Random.Range (-25f, 25f));
+				if (transform.position.y >= maxY) randomY = -randomY; // Caso a velocidade randomica caia no máximo do Y ela mudara o valor negativo para positivo e vice e versa no area da screen / a algo do tamanho da tela
       			change=true; // Apenas para mudar uma velocidade no randomX e randomY, que é velocidade no X e velocidade no Y
       			StartCoroutine(chan()); // Função para alterar uma velocidade a cada 1 segundo, pois algumas vezes ele se teletransportava pra fora da screen
       		
