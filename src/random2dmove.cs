@@ -104,13 +104,14 @@ public class random2dmove : MonoBehaviour
 
         if (reativararmadura > 0) reativararmadura -= Time.deltaTime;
         // Only a drop below zero restores the armour to 3. When the player is within twice mindist
-        // (mindist 1.5 gives 3 units), the enemy also answers with the heavy area attack.
+        // (mindist 1.5 gives 3 units) and no attack runs, the enemy also answers with the heavy
+        // area attack.
         if (reativararmadura < 0)
         {
             reativararmadura = 0;
             superarmaduraVida = 3;
             superAreact = false;
-            if (dist < mindist * 2) StartCoroutine(ataqueimpacto2());
+            if (dist < mindist * 2 && !attack && !attack2) StartCoroutine(ataqueimpacto2());
         }
 
 

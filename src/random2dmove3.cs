@@ -169,9 +169,9 @@ public class random2dmove3 : UnityEngine.MonoBehaviour
 			// Restores 3 armour points. A normal hit removes 1 and a special hit removes 3.
 			this.superarmaduraVida = 3;
 			this.superAreact = false;
-			// If the player is within twice mindist when the armour returns, the enemy releases a
-			// burst attack.
-			if (this.dist < this.mindist * 2)
+			// If the player is within twice mindist when the armour returns and no attack runs,
+			// the enemy releases a burst attack.
+			if (this.dist < this.mindist * 2 && !this.attack && !this.attack2)
 			{
 				this.StartCoroutine(this.ataqueimpacto2());
 			}

@@ -151,13 +151,13 @@ public class random2dmoveAndroid : MonoBehaviour
             this.reativararmadura -= Time.deltaTime;
         }
         // When the countdown goes below zero, armour comes back with 3 points; a player within
-        // twice mindist also triggers the area burst.
+        // twice mindist also triggers the area burst, unless an attack is running.
         if (this.reativararmadura < 0f)
         {
             this.reativararmadura = 0f;
             this.superarmaduraVida = 3;
             this.superAreact = false;
-            if (this.dist < this.mindist * 2f)
+            if (this.dist < this.mindist * 2f && !this.attack && !this.attack2)
             {
                 this.StartCoroutine(this.ataqueimpacto2());
             }

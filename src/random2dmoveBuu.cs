@@ -132,13 +132,13 @@ public class random2dmoveBuu : MonoBehaviour
         if (!(this.reativararmadura <= 0)) {
             this.reativararmadura = this.reativararmadura - Time.deltaTime;
         }
-        // Restores 3 armour points; if the player is within twice mindist, a close-range burst
-        // attack is fired at the same moment.
+        // Restores 3 armour points; if the player is within twice mindist and no attack runs, a
+        // close-range burst attack is fired at the same moment.
         if (!(this.reativararmadura >= 0)) {
             this.reativararmadura = 0;
             this.superarmaduraVida = 3;
             this.superAreact = false;
-            if (!(this.dist >= this.mindist * 2)) {
+            if (!(this.dist >= this.mindist * 2) && !this.attack && !this.attack2) {
                 StartCoroutine(this.ataqueimpacto2());
             }
         }

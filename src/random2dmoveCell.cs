@@ -109,7 +109,7 @@ public class random2dmoveCell : MonoBehaviour {
 		}
 
 		// Armour refill timer. When it drops below zero, armour resets to 3 points and, if the
-		// player is within twice mindist, the area attack ataqueimpacto2 fires.
+		// player is within twice mindist and no attack runs, the area attack ataqueimpacto2 fires.
 		if((reativararmadura) >0)
 			(reativararmadura) -= Time.deltaTime;
 
@@ -117,7 +117,7 @@ public class random2dmoveCell : MonoBehaviour {
 		(reativararmadura) =0;
 			superarmaduraVida =3;
 			superAreact = false;
-			if(dist < mindist*2){
+			if(dist < mindist*2 && attack == false && attack2 == false){
 			StartCoroutine (ataqueimpacto2 ());
 			}
 		}

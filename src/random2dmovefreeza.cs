@@ -86,12 +86,12 @@ public class random2dmovefreeza : MonoBehaviour {
 		if (!(reativararmadura <= 0))
 			reativararmadura -= Time.deltaTime;
 		// Once the timer passes below zero, the armour returns with 3 points, and a close-range
-		// burst fires when the player is within twice mindist.
+		// burst fires when the player is within twice mindist and no attack runs.
 		if (!(reativararmadura >= 0)) {
 			reativararmadura = 0;
 			superarmaduraVida = 3;
 			superAreact = false;
-			if (!(dist >= (mindist * 2)))
+			if (!(dist >= (mindist * 2)) && !attack && !attack2)
 				StartCoroutine(ataqueimpacto2());
 		}
 		if (player)

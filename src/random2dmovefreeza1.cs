@@ -109,7 +109,7 @@ public class random2dmovefreeza1 : MonoBehaviour {
     	if (reativararmadura > 0) reativararmadura -= Time.deltaTime;
     	
     	// Refill to 3 armour; the GodSlap counterattack fires only when the player is closer than
-    	// twice mindist.
+    	// twice mindist and no attack runs.
     	if (reativararmadura < 0) {
     	
     		   reativararmadura = 0;
@@ -118,7 +118,7 @@ public class random2dmovefreeza1 : MonoBehaviour {
     		   
     		   superAreact = false;
     		   
-    		   if (!(dist >= mindist*2)) StartCoroutine(ataqueimpacto2());
+    		   if (!(dist >= mindist*2) && !attack && !attack2) StartCoroutine(ataqueimpacto2());
     	
     	}
     	
