@@ -6,7 +6,7 @@ using System.Collections;
 
 /// <summary>
 /// Ground enemy that patrols inside inicialpos.x ± maxmov, pauses at each edge, attacks when the
-/// front ray hits the Player and counts itself in the saved kill total when destroyed.
+/// front ray hits the Player and counts itself in the saved kill total when killed.
 /// </summary>
 [System.Serializable]
 public class enemy : MonoBehaviour
@@ -70,7 +70,7 @@ public class enemy : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Reloads the kill count every frame so OnDestroy adds one to the latest saved value and does
+	/// Reloads the kill count every frame; OnDestroy reads it again when it adds the kill, so it does
 	/// not overwrite counts from other enemies.
 	/// </summary>
 	public void Update () {
@@ -340,11 +340,13 @@ public class enemy : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Runs on any destroy, including scene unload, so each destroy adds one to the saved count.
+	/// Runs on any destroy, including scene unload; only a destroy at vida 0 (a death) adds one to the
+	/// saved count.
 	/// </summary>
 	public void OnDestroy() {
 			
-		inimigosmortos++;
+		if (vida > 0) return;
+		inimigosmortos = PlayerPrefs.GetInt("inimigosmortos") + 1;
 		PlayerPrefs.SetInt("inimigosmortos", inimigosmortos);
 	}
 

@@ -4,7 +4,7 @@ using System.Collections;
 
 /// <summary>
 /// Ground enemy like enemy but with no orientation rays and no LeftSide/RightSide shifts. Hits deal
-/// damage at once and the enemy adds itself to the saved kill count when destroyed.
+/// damage at once and the enemy adds itself to the saved kill count when killed.
 /// </summary>
 [System.Serializable]
 public class enemy2 : MonoBehaviour
@@ -56,7 +56,7 @@ public class enemy2 : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Reads the saved kill count each frame so OnDestroy increments the current value.
+	/// Reads the saved kill count each frame; OnDestroy reads it again when it adds the kill.
 	/// </summary>
 	public void Update () {
 		
@@ -260,7 +260,8 @@ public class enemy2 : MonoBehaviour
 	
 	public void OnDestroy() {
 			
-		inimigosmortos++;
+		if (vida > 0) return;
+		inimigosmortos = PlayerPrefs.GetInt("inimigosmortos") + 1;
 		PlayerPrefs.SetInt("inimigosmortos", inimigosmortos);
 	}
 

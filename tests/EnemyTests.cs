@@ -232,6 +232,26 @@ public class EnemyTests : SceneTest
     }
 
     [Theory]
+    [InlineData(typeof(enemy))]
+    [InlineData(typeof(enemy2))]
+    public void TwoKillsInOneFrameCountTwoAndALevelLoadCountsNone(Type type)
+    {
+        MonoBehaviour a = Stage(type, far), b = Enemy(type), alive = Enemy(type);
+        alive.transform.position = new Vector3(0, 20, 0);
+        PlayerPrefs.SetInt("inimigosmortos", 5);
+        Set(a, "vida", 1);
+        Set(b, "vida", 1);
+        Host.Step();
+        Strike(a, "PlayerAtk");
+        Assert.True(a == null && b == null);
+        Assert.Equal(7, PlayerPrefs.GetInt("inimigosmortos"));
+        Application.LoadLevel(0);
+        Host.Step();
+        Assert.True(alive == null);
+        Assert.Equal(7, PlayerPrefs.GetInt("inimigosmortos"));
+    }
+
+    [Theory]
     [InlineData(typeof(random2dmove), true)]
     [InlineData(typeof(random2dmove2), false)]
     [InlineData(typeof(random2dmove3), true)]
