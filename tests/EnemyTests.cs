@@ -259,6 +259,7 @@ public class EnemyTests : SceneTest
     [InlineData(typeof(random2dmoveBuu), true)]
     [InlineData(typeof(random2dmovefreeza), true)]
     [InlineData(typeof(random2dmovefreeza1), true)]
+    [InlineData(typeof(RaditzBoss), false)]
     public void ArmourTakesTheFirstHitsAndComesBackAfterItsCooldown(Type type, bool burst)
     {
         MonoBehaviour e = Stage(type, near);
