@@ -43,7 +43,8 @@ public class Cell : MonoBehaviour
         this.moveSpeed = UnityEngine.Random.Range(3, 7);
         this.rand = UnityEngine.Random.Range(0, Itemobj.Length);
         // Looked up by name, so the scene must have an active object called especialuienemy,
-        // because GameObject.Find skips inactive objects; it is shared by every Cell.
+        // because GameObject.Find skips inactive objects; it is shared by every Cell. A Cell that starts
+        // while another has it hidden finds none and attacks without it.
         this.especialui = UnityEngine.GameObject.Find("especialuienemy");
     }
     public virtual void Update() {
@@ -136,13 +137,17 @@ public class Cell : MonoBehaviour
         this.GetComponent<Rigidbody>().velocity = Vector3.zero;
         this.attack = true;
         this.chargeObj.active = true;
-        especialui.active = true;
+        if (((bool)(UnityEngine.Object)this.especialui)) {
+            especialui.active = true;
+        }
         yield return new WaitForSeconds(2);
         this.chargeObj.active = false;
         UnityEngine.Object.Instantiate(atk, target.transform.position, target.transform.rotation);
         yield return new WaitForSeconds(timtoattack);
         this.attack = false;
-        especialui.active = false;
+        if (((bool)(UnityEngine.Object)this.especialui)) {
+            especialui.active = false;
+        }
     }
     public virtual IEnumerator Hit() {
         this.vida--;
@@ -155,5 +160,9 @@ public class Cell : MonoBehaviour
         this.controll = true;
     }
     public virtual void OnDestroy() {
+        // A Cell destroyed mid-attack hides the shared UI its attack showed.
+        if (this.attack && ((bool)(UnityEngine.Object)this.especialui)) {
+            especialui.active = false;
+        }
     }
 }

@@ -265,14 +265,16 @@ public class RaditzBoss : MonoBehaviour {
 		GetComponent<Rigidbody>().velocity= Vector3.zero; 
 		attack =true; 
 		
-		especialui.active=true; 
+		if(especialui)
+			especialui.active=true; 
 		yield return new WaitForSeconds(2); 
 		
 		Instantiate(atk, target.transform.position, target.transform.rotation);
 		
 		yield return new WaitForSeconds(timtoattack);
 		attack=false; 
-		especialui.active=false; 
+		if(especialui)
+			especialui.active=false; 
 		
 	}
 
@@ -284,14 +286,16 @@ public class RaditzBoss : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1); 
 		
-		especialui.active=true; 
+		if(especialui)
+			especialui.active=true; 
 		GetComponent<Rigidbody>().velocity= Vector3.zero; 
 		
 		Instantiate(atkmax, target.transform.position, target.transform.rotation);
 		
 		yield return new WaitForSeconds(timtoattack);
 		attack=false; 
-		especialui.active=false; 
+		if(especialui)
+			especialui.active=false; 
 		
 	}
 	
@@ -322,5 +326,8 @@ public class RaditzBoss : MonoBehaviour {
 	
 	public void OnDestroy()
 	{
+		// A boss destroyed mid-attack hides the shared UI its attack showed.
+		if(attack && especialui)
+			especialui.active=false; 
 	}
 }

@@ -179,14 +179,16 @@ public class RaditzBoss1 : MonoBehaviour {
 		GetComponent<Rigidbody>().velocity= Vector3.zero; 
 		attack =true; 
 		
-		especialui.active=true; 
+		if(especialui)
+			especialui.active=true; 
 		yield return new WaitForSeconds(2); 
 		
 		Instantiate(atk, target.transform.position, target.transform.rotation);
 		
 		yield return new WaitForSeconds(timtoattack);
 		attack=false; 
-		especialui.active=false; 
+		if(especialui)
+			especialui.active=false; 
 		
 	}
 	
@@ -218,5 +220,8 @@ public class RaditzBoss1 : MonoBehaviour {
 	
 	public void OnDestroy()
 	{
+		// A boss destroyed mid-attack hides the shared UI its attack showed.
+		if(attack && especialui)
+			especialui.active=false; 
 	}
 }

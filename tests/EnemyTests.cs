@@ -231,6 +231,33 @@ public class EnemyTests : SceneTest
         if (drops) Assert.True(Vector3.Distance(at, Host.FindAll(item).Single().transform.position) < 0.1f);
     }
 
+    // The shared UI is hidden when the boss starts, as another boss's finished attack leaves it.
+    [Theory]
+    [InlineData(typeof(Cell))]
+    [InlineData(typeof(RaditzBoss1))]
+    [InlineData(typeof(RaditzBoss))]
+    public void ABossStartedWhileTheSharedUIIsHiddenStillAttacks(Type type)
+    {
+        MonoBehaviour e = Stage(type, near);
+        GameObject.Find("especialuienemy").active = false;
+        RunUntil(() => Count("atk(Clone)") == 1 && !Get<bool>(e, "attack"));
+    }
+
+    [Theory]
+    [InlineData(typeof(Cell))]
+    [InlineData(typeof(RaditzBoss1))]
+    [InlineData(typeof(RaditzBoss))]
+    public void ABossKilledInItsWindUpHidesTheSharedUI(Type type)
+    {
+        MonoBehaviour e = Stage(type, near);
+        RunUntil(() => Get<bool>(e, "attack"));
+        Assert.Equal(1, Count("especialuienemy"));
+        Set(e, "vida", 1);
+        Strike(e, "PlayerAtk");
+        Assert.True(e == null);
+        Assert.Equal(0, Count("especialuienemy"));
+    }
+
     [Theory]
     [InlineData(typeof(enemy))]
     [InlineData(typeof(enemy2))]
