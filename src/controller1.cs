@@ -86,15 +86,17 @@ public bool dash;
 		if (doubletaptimer > 0)
 		{
 			doubletaptimer -= Time.deltaTime;
-			// Dash stays true once set; nothing in this class clears it.
+			// Dash stays true while the timer runs and is cleared when it runs out.
 			dash = true;
 		}
-		if(doubletaptimer < 0)
+		if(doubletaptimer <= 0)
 		{
 			doubletaptimer =0;
+			dash = false;
 		}
        
-		if (Input.GetButtonDown("Jump") && dash)
+		// Only a press in the air dashes, so the jump's own press does not.
+		if (Input.GetButtonDown("Jump") && dash && !grounded)
 		{
 			StartCoroutine( Dash());
 			GetComponent<Animation>().CrossFade("Dash_003");
@@ -123,9 +125,8 @@ public bool dash;
     }
     public IEnumerator Dash()
     {
-		// The dash sets positive x only, whatever the facing, and the wait after it delays
-		// nothing.
-		GetComponent<Rigidbody>().velocity = new Vector3(dashforce , GetComponent<Rigidbody>().velocity.y, 0 );
+		// The dash pushes the way the body faces, and the wait after it delays nothing.
+		GetComponent<Rigidbody>().velocity = new Vector3(dashforce * Mathf.Sign(transform.forward.x), GetComponent<Rigidbody>().velocity.y, 0 );
 
 
 		yield return new WaitForSeconds(1);	

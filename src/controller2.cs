@@ -45,6 +45,7 @@ public class controller2 : MonoBehaviour
         {
             grounded = true;
 			voando = false;
+			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
         }
 
         else
@@ -125,9 +126,8 @@ public class controller2 : MonoBehaviour
 			doubletaptimer -= Time.deltaTime;
 
 		}
-		// Dash ends when the timer runs out; a timer landing exactly on 0 skips this and leaves
-		// dash on until the next jump.
-		if(doubletaptimer < 0)
+		// Dash ends when the timer runs out, also when the dash starts after the timer is at 0.
+		if(doubletaptimer <= 0)
 		{
 			doubletaptimer =0;
 			dash = false;
@@ -146,7 +146,8 @@ public class controller2 : MonoBehaviour
 		}
 		dirUp = Input.GetAxis("Vertical");
 
-		// Flight can only start in the air; landing clears voando via the ground ray.
+		// Flight can only start in the air; landing clears voando and the hover's Y freeze via the
+		// ground ray.
 		if(dirUp > 0 && !grounded && !voando)
 		{
 			voando = true;

@@ -75,6 +75,57 @@ public class OtherFightersTests : SceneTest
     }
 
     [Fact]
+    public void Controller1DashesOnlyOnASecondPressInTheAirTowardItsFacing()
+    {
+        controller1 f = Standing<controller1>(1.2f);
+        Axis("Horizontal", -1);
+        Run(0.3f);
+        Axis("Horizontal", 0);
+        Press("Jump");
+        Host.Step();
+        Assert.Equal(0, Velocity(f).x);
+        Release("Jump");
+        Host.Step();
+        Press("Jump");
+        Host.Step();
+        Assert.Equal(-f.dashforce, Velocity(f).x, 3);
+        Release("Jump");
+        Run(4);
+        Assert.True(f.grounded && !f.dash);
+        Press("Jump");
+        Host.Step();
+        Assert.Equal(0, Velocity(f).x);
+    }
+
+    [Fact]
+    public void Controller2EndsALateDashAndLandingFromAHoverFreesTheJump()
+    {
+        controller2 f = Standing<controller2>(1.2f);
+        Tap("Jump");
+        Run(0.2f);
+        Tap("Jump");
+        Run(1);
+        Assert.False(f.dash);
+
+        Host.Reset();
+        f = Standing<controller2>(1.2f);
+        Tap("Jump");
+        Axis("Vertical", 1);
+        Run(0.3f);
+        Axis("Vertical", 0);
+        Host.Step();
+        float height = f.transform.position.y;
+        Box("Ledge", new Vector3(f.transform.position.x + 3, height - 1.6f, 0), new Vector3(4, 1, 20));
+        Axis("Horizontal", 1);
+        Run(0.5f);
+        Axis("Horizontal", 0);
+        Assert.True(f.grounded && !f.voando);
+        Tap("Jump");
+        Run(0.2f);
+        Assert.True(f.transform.position.y > height + 1);
+    }
+
+    [Fact]
     public void Controller3FiresBlastsAndChainsTheThreeHitCombo()
     {
         controller3 f = Standing<controller3>();
