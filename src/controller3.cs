@@ -154,13 +154,16 @@ public class controller3 : MonoBehaviour
        
         if( Physics.Raycast(Downray.transform.position, Downray.transform.forward, out raycast, raysize))
         {
-			// Only colliders tagged "Ground" set grounded; a hit on anything else leaves grounded
-			// unchanged.
+			// Only colliders tagged "Ground" set grounded; a hit on anything else clears it.
 			if( raycast.collider.tag == "Ground")
 			{
             grounded = true;
 			voando = false;
 				
+			}
+			else
+			{
+			grounded = false;
 			}
         }
 
@@ -506,11 +509,13 @@ public class controller3 : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.3f);
 		// A blast from a tap fires only if the charge has not yet reached 0.3 s, that is the
-		// button was released or just tapped.
+		// button was released or just tapped; a charge still building is left to the release.
 		if(kiblastCharge < 0.3f )	
+		{
 		Instantiate(kiblastObj, target.transform.position, target.transform.rotation );
 
 		kiblastCharge = 0;
+		}
 
 
 

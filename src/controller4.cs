@@ -131,6 +131,8 @@ public class controller4 : MonoBehaviour {
 					grounded = true;
 					voando = false;
 				}
+				else
+					grounded = false;
 				
 			}
 			else
@@ -570,11 +572,10 @@ public class controller4 : MonoBehaviour {
 		// This runs 0.3 seconds after the press. It spawns only if the button was let go quickly,
 		// since the release resets the charge to 0. A held press keeps the charge at 0.3 or more
 		// and is left to the release branch.
-		if (kiblastCharge < 0.3f)
+		if (kiblastCharge < 0.3f){
 			Instantiate(kiblastObj,target.transform.position,target.transform.rotation);
-		// Clears the charge even when the button is still held, so a long hold restarts charging
-		// from zero 0.3 seconds after the press.
-		kiblastCharge = 0;
+		// Clears the charge only with a blast, so a charge still held keeps building.
+		kiblastCharge = 0;}
 	}
 	
 	public virtual IEnumerator KiblastMax ()

@@ -154,7 +154,7 @@ public class controller5 : MonoBehaviour
 				transform.localScale = new Vector3(-1f, 1f, 1f);
 			}
 			RaycastHit hitInfo = default(RaycastHit);
-			// A hit on something not tagged Ground leaves grounded unchanged; only a miss clears
+			// Only a hit on something tagged Ground sets grounded; any other hit or a miss clears
 			// it.
 			if (Physics.Raycast(Downray.transform.position, Downray.transform.forward, out hitInfo, raysize))
 			{
@@ -162,6 +162,10 @@ public class controller5 : MonoBehaviour
 				{
 					grounded = true;
 					voando = false;
+				}
+				else
+				{
+					grounded = false;
 				}
 			}
 			else
@@ -197,9 +201,9 @@ public class controller5 : MonoBehaviour
 			{
 				GetComponent<Animation>().CrossFade("Dash_001");
 			}
-			// A second Jump press within doubletCooldown seconds of the first dashes; the jump
-			// below then resets the timer when grounded.
-			if (UnityEngine.Input.GetButtonDown("Jump") && !(doubletaptimer <= 0) && !(Ki <= 0))
+			// A second Jump press within doubletCooldown seconds of the first dashes (in flight
+			// only the flight check below does); the jump below then resets the timer when grounded.
+			if (UnityEngine.Input.GetButtonDown("Jump") && !(doubletaptimer <= 0) && !(Ki <= 0) && !voando)
 			{
 				StartCoroutine(Dash());
 				GetComponent<Animation>().CrossFade("Dash_004");
@@ -547,8 +551,8 @@ public class controller5 : MonoBehaviour
 		if (!(kiblastCharge >= 0.3f))
 		{
 			UnityEngine.Object.Instantiate(kiblastObj, target.transform.position, target.transform.rotation);
+			kiblastCharge = 0;
 		}
-		kiblastCharge = 0;
 	}
 
 	public virtual IEnumerator KiblastMax()

@@ -135,13 +135,18 @@ public class controller6 : MonoBehaviour
 			if (dir1 < 0)
 				transform.localScale = new Vector3 (-1f, 1f, 1f);
 			hit = new RaycastHit ();
-			// Two casts run because the first only sets grounded for "Ground". The second can set
-			// grounded back to false when nothing is hit, and it clears naRampa.
+			// Two casts run because the first only sets grounded for "Ground" (and clears it and
+			// naRampa on any other hit). The second sets both for "Rampa", and clears both when
+			// nothing is hit.
 			if (Physics.Raycast (Downray.transform.position, Downray.transform.forward, out hit, raysize)) {
 
 				if (hit.collider.tag == ("Ground")) {
 					grounded = true;
 					voando = false;
+					naRampa = false;
+				} else {
+					grounded = false;
+					naRampa = false;
 				}
 
 			} else {
@@ -189,7 +194,7 @@ public class controller6 : MonoBehaviour
 			if (GetComponent<Rigidbody> ().velocity == Vector3.zero)
 				GetComponent<Animation> ().CrossFade ("Dash_001");
 			// A second Jump press within doubletCooldown after a ground jump counts as a dash.
-			if (CrossPlatformInputManager.GetButtonDown ("Jump") && !(doubletaptimer <= 0) && !(Ki <= 0)) {
+			if (CrossPlatformInputManager.GetButtonDown ("Jump") && !(doubletaptimer <= 0) && !(Ki <= 0) && !voando) {
 				StartCoroutine (Dash ());
 				GetComponent<Animation> ().CrossFade ("Dash_004");
 			}
@@ -503,8 +508,8 @@ public class controller6 : MonoBehaviour
 		
 
 			Instantiate (kiblastObj, target.transform.position, target.transform.rotation);
+			kiblastCharge = 0;
 		}
-		kiblastCharge = 0;
 	}
 
 	IEnumerator KiblastMax () {

@@ -155,13 +155,19 @@ public class controller7 : MonoBehaviour {
 				{
 					grounded = true;
 					voando = false;
+					naRampa = false;
+				}
+				else
+				{
+					grounded = false;
+					naRampa = false;
 				}
 				
 			}
 			else{Debug.Log("saiu");
 				grounded = false;}
 			// Same ray cast again; a miss here also clears grounded, and a hit on "Rampa" sets
-			// grounded even when the first cast's tag was not "Ground".
+			// grounded and naRampa after the first cast cleared them.
 			if (Physics.Raycast(Downray.transform.position,Downray.transform.forward,out hit, raysize))
 			{
 				
@@ -210,7 +216,7 @@ public class controller7 : MonoBehaviour {
 			//idle
 			if (GetComponent<Rigidbody>().velocity == Vector3.zero ){GetComponent<Animation>().CrossFade("Dash_001");}
 			//dash;
-			if (CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0)
+			if (CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0 && !voando)
 			{
 				StartCoroutine(Dash());
 				GetComponent<Animation>().CrossFade("Dash_004");
@@ -592,13 +598,13 @@ public class controller7 : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.3f);
 		// A tap fires after 0.3 s only if the charge is still below 0.3; a held button that passes
-		// 0.3 suppresses this shot and the release path fires instead.
+		// 0.3 suppresses this shot, keeps its charge, and the release path fires instead.
 		if (kiblastCharge < 0.3f)
 		{
 			Ki -= 10;
 			Instantiate(kiblastObj,target.transform.position,target.transform.rotation);
+			kiblastCharge = 0;
 		}
-		kiblastCharge = 0;
 	}
 	public IEnumerator KiblastMax()
 	{

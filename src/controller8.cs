@@ -153,8 +153,14 @@ public class controller8 : MonoBehaviour
                 {
                     grounded = true;
                     voando = false;
+                    naRampa = false;
 
 
+                }
+                else
+                {
+                    grounded = false;
+                    naRampa = false;
                 }
 
             }
@@ -167,7 +173,7 @@ public class controller8 : MonoBehaviour
             }
 
             // This second ray overwrites grounded: a miss clears both flags, and a hit on
-            // something tagged neither Ground nor Rampa leaves both as they were.
+            // "Rampa" sets both after the first ray cleared them.
             if (Physics.Raycast(Downray.transform.position, Downray.transform.forward, out hit, raysize))
             {
                 if (hit.collider.tag == "Rampa")
@@ -215,9 +221,9 @@ public class controller8 : MonoBehaviour
             if (GetComponent<Rigidbody>().velocity == Vector3.zero)
                 GetComponent<Animation>().CrossFade("Dash_001");
 
-            // A second Jump press before doubletaptimer runs out starts a dash. The timer is only
-            // armed by a grounded or flying jump.
-            if (CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0)
+            // A second Jump press before doubletaptimer runs out starts a dash; in flight only the
+            // flight check below does. The timer is only armed by a grounded or flying jump.
+            if (CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0 && !voando)
             {
                 StartCoroutine(Dash());
 
@@ -529,11 +535,16 @@ public class controller8 : MonoBehaviour
         else
             auras[0].active = false;
 
+        // Only a release after a charge gives control back, so a tap leaves a hit stun or a dodge
+        // to end on its own.
         if (CrossPlatformInputManager.GetButtonUp("Attack"))
         {
+            if (!(Kichargefunc <= 0.2f))
+            {
+                istance = false;
+                controll = true;
+            }
             Kichargefunc = 0;
-            istance = false;
-            controll = true;
         }
 
         // Ki is clamped to [0, kimax] every frame, after all costs and gains.
@@ -624,9 +635,8 @@ public class controller8 : MonoBehaviour
 		if (!(kiblastCharge >= 0.3f)) {
 			Ki -= 10;
 			Instantiate (kiblastObj, target.transform.position, target.transform.rotation);
+			kiblastCharge = 0;
 		}
-
-		kiblastCharge = 0;
 	}
 
 

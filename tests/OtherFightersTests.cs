@@ -354,6 +354,100 @@ public class OtherFightersTests : SceneTest
         }
     }
 
+    static readonly Func<Vector3, MonoBehaviour>[] rayFighters =
+        { Fighter<controller3>, Fighter<controller4>, Fighter<controller5>, Fighter<controller6>, Fighter<controller7>, Fighter<controller8> };
+
+    [Fact]
+    public void AnUntaggedColliderUnderTheRayIsNotGround()
+    {
+        foreach (var build in rayFighters)
+        {
+            Host.Reset();
+            Ground();
+            Box("Crate", new Vector3(0, 0.1f, 0), new Vector3(4, 0.2f, 4), trigger: true);
+            dynamic f = build(new Vector3(0, 1, 0));
+            Run(0.2f);
+            Assert.True((bool)f.grounded);
+            Tap("Jump");
+            Assert.False((bool)f.grounded, f.GetType().Name);
+        }
+    }
+
+    [Fact]
+    public void AHeldBlastReleasedBeforeTheMaxFiresAndKeepsItsCharge()
+    {
+        foreach (var build in rayFighters)
+        {
+            Host.Reset();
+            Ground();
+            dynamic f = build(new Vector3(0, 1, 0));
+            Run(0.2f);
+            Hold("Magic", 0.5f);
+            Run(0.4f);
+            Assert.True(Count("kiblastObj(Clone)") == 1, f.GetType().Name);
+        }
+    }
+
+    [Fact]
+    public void ADoubleTapInFlightDashesOnceAndNeedsKiOver30()
+    {
+        foreach (var (build, cost) in new[] { (kiSpenders[0], 5f), (kiSpenders[1], 30f), (kiSpenders[2], 30f), (kiSpenders[3], 30f) })
+        {
+            Host.Reset();
+            Ground();
+            dynamic f = build(new Vector3(0, 1, 0));
+            Run(0.2f);
+            Tap("Jump");
+            Axis("Vertical", 1);
+            Run(0.5f);
+            Axis("Vertical", 0);
+            Host.Step();
+            float ki = f.Ki;
+            Tap("Jump");
+            Tap("Jump");
+            Assert.InRange(ki - (float)f.Ki, cost, cost + 1);
+            if (cost < 30) continue;
+            Run(0.5f);
+            f.Ki = 20f;
+            Tap("Jump");
+            Tap("Jump");
+            Run(0.2f);
+            Assert.False((bool)f.dash, f.GetType().Name);
+            Assert.True((float)f.Ki > 15);
+        }
+    }
+
+    [Fact]
+    public void WalkingFromARampOntoGroundEndsTheRampPull()
+    {
+        foreach (var build in new[] { kiSpenders[1], kiSpenders[2], kiSpenders[3] })
+        {
+            Host.Reset();
+            Box("Ramp", new Vector3(-50, -0.5f, 0), new Vector3(100, 1, 20), "Rampa");
+            Box("Ground", new Vector3(50, -0.5f, 0), new Vector3(100, 1, 20), "Ground");
+            dynamic f = build(new Vector3(-2, 1, 0));
+            Run(0.2f);
+            Assert.True((bool)f.naRampa);
+            Axis("Horizontal", 1);
+            Run(0.6f);
+            Assert.True(f.transform.position.x > 1);
+            Assert.True((bool)f.grounded && !(bool)f.naRampa, f.GetType().Name);
+        }
+    }
+
+    [Fact]
+    public void Controller8TappingAttackDuringAHitStunKeepsTheStun()
+    {
+        controller8 f = Standing<controller8>();
+        Box("Punch", f.transform.position, Vector3.one, "EnemyAtk", trigger: true);
+        Host.Step();
+        Assert.Equal(9, f.vida);
+        Tap("Attack");
+        Assert.False(f.controll);
+        Run(0.3f);
+        Assert.True(f.controll);
+    }
+
     [Fact]
     public void HoldingTheChargeRaisesKiThrough300And400ToKimaxAndReleaseGivesControlBack()
     {
