@@ -335,14 +335,14 @@ public class Tensai : MonoBehaviour
 
 					// combocont is incremented before the limit check. Presses past the limit
 					// start nothing, and the wrap check in Update resets the count on the next
-					// frame.
+					// frame. Every step from the second on is the finisher, which frees soco.
 					if (combocont<=combocontlimit)
 						{
 						soco = true;
 		                     if (combocont == 1)
 		                         StartCoroutine(Socoatk());
 
-		                     if (combocont == 2)
+		                     if (combocont >= 2)
 			                         StartCoroutine(SocoatkFinal());
 						}
 					}
@@ -395,7 +395,7 @@ public class Tensai : MonoBehaviour
 
             if (Input.GetButtonDown("ShadowStep"))
             {
-                if (energia >= 20)
+                if (energia >= 20 && !shadowstep)
                 {
                     shadowstep = true;
                     StartCoroutine(ShadowStep());
@@ -561,7 +561,7 @@ public class Tensai : MonoBehaviour
 									if (combocont == 1)
 										StartCoroutine (Socoatk ());
 						
-									if (combocont == 2)
+									if (combocont >= 2)
 										StartCoroutine (SocoatkFinal ());
 									}
 								}

@@ -149,6 +149,22 @@ public class TensaiTests : SceneTest
         Assert.False(t.soco);
     }
 
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AThirdPunchWithinAComboLimitOfThreeFreesTheNextPunch(bool mouse)
+    {
+        Tensai t = Ninja(0, mouse);
+        t.combocontlimit = 3;
+        for (int hit = 1; hit <= 3; hit++)
+        {
+            if (mouse) Tap("Attack"); else Touch("Botao3(Attack)");
+            Run(0.7f);
+        }
+        Assert.False(t.soco);
+        Assert.Equal(2, Count("socoatkFinal(Clone)"));
+    }
+
     [Fact]
     public void AnEnemyAttackCostsOneVidaAndACoinAddsToDinheiro()
     {
