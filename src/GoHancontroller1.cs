@@ -283,7 +283,7 @@ public class GoHancontroller1 : MonoBehaviour
 			
 			
 			// A second Jump within doubletaptimer of the first starts a dash.
-			if(CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0)
+			if(CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0 && voando == false)
 			{
 				StartCoroutine(Dash());
 				

@@ -268,7 +268,7 @@ public class Gotencontroller : MonoBehaviour {
 									
 						// Checked before the jump branch, so a second Jump press inside the window
 						// set by the previous jump starts a dash instead of only jumping.
-						if(CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0)
+						if(CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0 && voando == false)
 						{
 								StartCoroutine(Dash());
 								GetComponent<Animation>().CrossFade("Dash");

@@ -225,7 +225,7 @@ public class Hancontroller : MonoBehaviour {
 			// A second Jump press inside the doubletaptimer window starts a dash. That timer is
 			// set by the jump below, which runs after this check, so one press cannot both jump
 			// and dash.
-			if (CrossPlatformInputManager.GetButtonDown ("Jump") && doubletaptimer > 0 && Ki > 0) {
+			if (CrossPlatformInputManager.GetButtonDown ("Jump") && doubletaptimer > 0 && Ki > 0 && voando == false) {
 				StartCoroutine (Dash ());
 				GetComponent<Animation> ().CrossFade ("Dash");
 			}

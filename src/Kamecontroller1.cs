@@ -259,7 +259,7 @@ public class Kamecontroller1 : MonoBehaviour {
    }
 
    //Dash
-   if(CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0){
+   if(CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0 && !voando){
     StartCoroutine(Dash());
     GetComponent<Animation>().CrossFade("Dash");
    }

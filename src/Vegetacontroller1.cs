@@ -255,7 +255,7 @@ public class Vegetacontroller1 : MonoBehaviour
 		
 		// Jumping from the ground opens a double-tap window of doubletCooldown seconds. A second
 		// Jump press inside that window dashes, and the dash ends when the window reaches 0.
-		if(CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0)
+		if(CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0 && voando == false)
 		{
 			StartCoroutine(Dash());
 			GetComponent<Animation>().CrossFade("Dash");

@@ -251,7 +251,7 @@ public class controller : MonoBehaviour
 
             // A second Jump press while the double-tap window is still open starts a dash. The
             // first grounded press opens that window.
-            if (CrossPlatformInputManager.GetButtonDown("Jump") && !(doubletaptimer <= 0) && Ki > 0)
+            if (CrossPlatformInputManager.GetButtonDown("Jump") && !(doubletaptimer <= 0) && Ki > 0 && !voando)
             {
 
                 StartCoroutine(Dash());

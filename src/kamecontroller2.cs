@@ -279,7 +279,7 @@ public class Kamecontroller2 : MonoBehaviour
             // The first Jump on the ground starts the double-tap window, and a second press before
             // doubletaptimer reaches 0 starts a dash. This check comes before the jump below so
             // the first press cannot also count as the second.
-            if (CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0)
+            if (CrossPlatformInputManager.GetButtonDown("Jump") && doubletaptimer > 0 && Ki > 0 && voando == false)
             {
                 StartCoroutine(Dash());
                 GetComponent<Animation>().CrossFade("Dash");
