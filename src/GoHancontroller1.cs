@@ -818,10 +818,10 @@ public class GoHancontroller1 : MonoBehaviour
 			
 			// Blasts spawn at the target object's transform.
 			Instantiate(kiblastObj,target.transform.position,target.transform.rotation);
+			kiblastCharge = 0;
 		}
 		
 		
-		kiblastCharge = 0;
 	}
 	
 	public IEnumerator  KiblastMax (){

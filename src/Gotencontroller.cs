@@ -778,9 +778,9 @@ virtual public IEnumerator atk () {
 					if(!transformado)
 					Ki -= 20;
 					Instantiate(kiblastObj,target.transform.position,target.transform.rotation);
+					kiblastCharge = 0;
 				}
 		
-		kiblastCharge = 0;
 		
 	}
 	

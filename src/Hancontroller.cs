@@ -604,8 +604,8 @@ public class Hancontroller : MonoBehaviour {
 			if(transformado == false)
 				Ki -= 20;
 			Instantiate(kiblastObj, target.transform.position, target.transform.rotation);
+			kiblastCharge = 0;
 		}
-		kiblastCharge = 0;
 	}
 	
 	/// <summary>

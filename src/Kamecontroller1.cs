@@ -694,8 +694,8 @@ public class Kamecontroller1 : MonoBehaviour {
    if(!transformado)
     Ki -= 20;
    Instantiate(kiblastObj, target.transform.position, target.transform.rotation);
+   kiblastCharge = 0;
   }
-  kiblastCharge = 0;
  }
 
  public IEnumerator KiblastMax(){

@@ -666,8 +666,8 @@ public class Vegetacontroller1 : MonoBehaviour
 				Ki -= 20;
 
 			Instantiate(kiblastObj,target.transform.position,target.transform.rotation);
+			kiblastCharge = 0;
 			}
-		kiblastCharge = 0;
 	}
 	
 	public IEnumerator  KiblastMax ()

@@ -802,9 +802,9 @@ public class controller : MonoBehaviour
             if(!transformado)
                 Ki -= 20;
             Instantiate(kiblastObj, target.transform.position, target.transform.rotation);
+            kiblastCharge = 0;
         }
 
-        kiblastCharge = 0;
 
     }
 

@@ -406,9 +406,9 @@ public class Kamecontroller2 : MonoBehaviour
                 if (Ki > 0)
                 {
                     GetComponent<Animation>().CrossFade("EnergiShoot");
-                    // A release between 0.3 s and the maximum charge starts Kiblast. Kiblast
-                    // resets the charge after its wait and fires nothing, because the charge is
-                    // above 0.3 at that point.
+                    // A release between 0.3 s and the maximum charge starts Kiblast. The charge is
+                    // reset just below, so Kiblast fires its blast after its wait unless Magic is
+                    // held again by then.
                     if (kiblastCharge > 0.3f && kiblastCharge < kiblastChargeMax)
                         StartCoroutine(Kiblast());
                 }
@@ -690,8 +690,8 @@ public class Kamecontroller2 : MonoBehaviour
             if (transformado == false)
                 Ki -= 20;
             Instantiate(kiblastObj, target.transform.position, target.transform.rotation);
+            kiblastCharge = 0;
         }
-        kiblastCharge = 0;
     }
 
     /// <summary>
