@@ -224,6 +224,7 @@ public class GoHancontroller1 : MonoBehaviour
 					grounded = true;
 					
 					voando = false;
+					naRampa = false;
 				}
 			}
 			else

@@ -197,6 +197,7 @@ public class Gotencontroller : MonoBehaviour {
 							{
 								grounded = true;
 								voando = false;
+								naRampa = false;
 								
 							}
 							
@@ -212,7 +213,7 @@ public class Gotencontroller : MonoBehaviour {
 					
 					
 				         // Same ray as above but testing for ramps. A miss clears both grounded
-				         // and naRampa; a hit on a non-ramp leaves naRampa as it was.
+				         // and naRampa; a hit on a non-ramp leaves naRampa as the check above left it.
 				         if (Physics.Raycast(Downray.transform.position,Downray.transform.forward,out hit,raysize))
 						{
 							if(hit.collider.tag == "Rampa")

@@ -173,6 +173,7 @@ public class Hancontroller : MonoBehaviour {
 				if (hit.collider.tag == "Ground") {
 					grounded = true;
 					voando = false;
+					naRampa = false;
 				}
 			} else {
 				Debug.Log("saiu");

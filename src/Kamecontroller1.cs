@@ -212,6 +212,7 @@ public class Kamecontroller1 : MonoBehaviour {
     if(hit.collider.tag == "Ground"){
      grounded = true;
      voando = false;
+     naRampa = false;
     }
    }else{
     Debug.Log("saiu");

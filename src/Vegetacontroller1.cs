@@ -215,6 +215,7 @@ public class Vegetacontroller1 : MonoBehaviour
 			{
 				grounded = true;
 				voando = false;
+				naRampa = false;
 			}
 		}else{
 			Debug.Log("saiu");

@@ -205,6 +205,7 @@ public class controller : MonoBehaviour
 
                     grounded = true;
                     voando = false;
+                    naRampa = false;
                 }
             } else
             {

@@ -231,6 +231,7 @@ public class Kamecontroller2 : MonoBehaviour
                 {
                     grounded = true;
                     voando = false;
+                    naRampa = false;
                 }
             }
             else
@@ -240,7 +241,7 @@ public class Kamecontroller2 : MonoBehaviour
             }
 
             // This second raycast runs after the Ground check, so a hit on anything not tagged
-            // Rampa leaves naRampa unchanged, and a miss clears both grounded and naRampa.
+            // Rampa leaves naRampa as that check left it, and a miss clears grounded and naRampa.
             if (Physics.Raycast(Downray.transform.position, Downray.transform.forward, out hit, raysize))
             {
                 if (hit.collider.tag == "Rampa")
