@@ -678,10 +678,11 @@ public class GoHancontroller1 : MonoBehaviour
 		
 		if(CrossPlatformInputManager.GetButtonUp("Attack"))
 		{
+			if(Kichargefunc > 0.2f)
+			controll = true;
 			Kichargefunc = 0;
 			istance = false;
 			
-			controll = true;
 		}
 		
 		// Ki is clamped to 0..kimax every frame, including outside control.

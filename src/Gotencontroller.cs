@@ -646,10 +646,11 @@ public class Gotencontroller : MonoBehaviour {
 	
 	if(CrossPlatformInputManager.GetButtonUp("Attack"))
 	{
+	if(Kichargefunc > 0.2F)
+		controll = true;
 	Kichargefunc = 0;
 		
 		istance = false;
-		controll = true;
 	}
 	
 	// Keeps Ki within 0..kimax after all gains and costs of this frame.

@@ -500,9 +500,10 @@ public class Hancontroller : MonoBehaviour {
 		}
 
 		if (CrossPlatformInputManager.GetButtonUp ("Attack")) {
+			if (Kichargefunc > 0.2f)
+				controll = true;
 			Kichargefunc = 0;
 			istance = false;
-			controll = true;
 		}
 		
 		

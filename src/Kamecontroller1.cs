@@ -587,9 +587,10 @@ public class Kamecontroller1 : MonoBehaviour {
    }
 
    if(CrossPlatformInputManager.GetButtonUp("Attack")){
+    if(Kichargefunc > 0.2f)
+	controll = true;
     Kichargefunc = 0;
 	istance = false;
-	controll = true;
    }
 
    //Limite do Ki

@@ -555,9 +555,10 @@ public class Vegetacontroller1 : MonoBehaviour
 		}
 		if(CrossPlatformInputManager.GetButtonUp("Attack"))
 			{
+				if(Kichargefunc > 0.2f)
+					controll = true;
 				Kichargefunc = 0;
 				istance = false;
-				controll = true;
 			}
 		if (Ki > kimax)
 			Ki = kimax;

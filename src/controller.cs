@@ -660,9 +660,10 @@ public class controller : MonoBehaviour
         if (CrossPlatformInputManager.GetButtonUp("Attack"))
         {
 
+            if (!(Kichargefunc <= 0.2f))
+                controll = true;
             Kichargefunc = 0;
             istance = false;
-            controll = true;
         }
 
 

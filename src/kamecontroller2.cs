@@ -574,13 +574,14 @@ public class Kamecontroller2 : MonoBehaviour
         {
             auras[0].active = false;
         }
-        // Releasing Attack always gives control back, even after a charge that was short and never
-        // took control away.
+        // Releasing Attack gives control back only after a charge that took it away, so a short
+        // press leaves a hit stun to run its course.
         if (CrossPlatformInputManager.GetButtonUp("Attack"))
         {
+            if (Kichargefunc > 0.2f)
+                controll = true;
             Kichargefunc = 0;
             istance = false;
-            controll = true;
         }
         // The clamps come after all Ki changes in this frame. The transformed drain below is
         // applied after them, so Ki can drop below 0 until the next frame, where the Ki < 0 check
