@@ -83,9 +83,9 @@ public class Kamecontroller2 : MonoBehaviour
 
     public GameObject kiblastObj;
 
-    public GameObject[] kiblastMaxObj = new GameObject[3];
+    public GameObject[] kiblastMaxObj = new GameObject[4];
 
-    public GameObject[] weapons = new GameObject[3];
+    public GameObject[] weapons = new GameObject[4];
 
     public GameObject chargeKiBlast;
 
@@ -697,8 +697,8 @@ public class Kamecontroller2 : MonoBehaviour
     }
 
     /// <summary>
-    /// weapons and kiblastMaxObj are indexed by SSJform, from 0 to 3. The three-entry default is
-    /// one too short for form 3, and Start also clears weapons[3].
+    /// weapons and kiblastMaxObj are indexed by SSJform, from 0 to 3, so each holds four entries;
+    /// Start clears all four weapons.
     /// </summary>
     public IEnumerator KiblastMax()
     {
