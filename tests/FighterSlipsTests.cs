@@ -14,6 +14,14 @@ public class FighterSlipsTests : SceneTest
         return make();
     }
 
+    // The fighters driven by the HUD's buttons, standing on the ground (their feet at 0).
+    static readonly Func<MonoBehaviour>[] hud =
+    {
+        () => Fighter<controller>(Vector3.up), () => Fighter<Hancontroller>(Vector3.up), () => Fighter<Gotencontroller>(Vector3.up),
+        () => Fighter<GoHancontroller1>(Vector3.up), () => Fighter<Kamecontroller1>(Vector3.up),
+        () => Fighter<Kamecontroller2>(Vector3.up), () => Fighter<Vegetacontroller1>(Vector3.up),
+    };
+
     [Fact]
     public void OneReleaseOfAFullEspecialChargeRaisesTheFormByOne()
     {
@@ -117,5 +125,123 @@ public class FighterSlipsTests : SceneTest
             foreach (Transform child in go.transform) Assert.False(child.GetComponent<invisibilidade>().invisi, name);
             Assert.True(Math.Abs(ki - 30 - f.Ki) < 0.5f, name + " Ki " + ki + " -> " + f.Ki);
         }
+    }
+
+    [Fact]
+    public void ADoubleTapOfJumpInFlightDashesOnceFor30Ki()
+    {
+        foreach (Func<MonoBehaviour> make in hud)
+        {
+            dynamic f = Stage(make);
+            Run(0.2f);
+            f.Ki = 200f;
+            Tap("Jump");
+            Axis("Vertical", 1);
+            Run(0.4f);
+            Axis("Vertical", 0);
+            Run(0.1f);
+            Assert.True(f.voando, f.GetType().Name);
+            Tap("Jump");
+            float ki = f.Ki;
+            Press("Jump");
+            Host.Step();
+            Release("Jump");
+            Assert.True(Math.Abs(ki - 30 - f.Ki) < 0.5f, f.GetType().Name + " Ki " + ki + " -> " + f.Ki);
+        }
+    }
+
+    [Fact]
+    public void MagicHeldHalfASecondFiresABlastOnRelease()
+    {
+        foreach (Func<MonoBehaviour> make in hud)
+        {
+            dynamic f = Stage(make);
+            Run(0.2f);
+            float ki = f.Ki;
+            Press("Magic");
+            Run(0.45f);
+            Release("Magic");
+            Host.Step();
+            Run(0.35f);
+            Assert.True(Count("kiblastObj(Clone)") == 1, f.GetType().Name);
+            Assert.True(Math.Abs(ki - 20 - f.Ki) < 0.01f, f.GetType().Name + " Ki " + f.Ki);
+        }
+    }
+
+    [Fact]
+    public void ReleasingAttackDuringAHitStunKeepsTheStun()
+    {
+        foreach (Func<MonoBehaviour> make in hud)
+        {
+            dynamic f = Stage(make);
+            Run(0.2f);
+            Box("Punch", f.transform.position, Vector3.one, "EnemyAtkMax", trigger: true);
+            Host.Step();
+            Tap("Attack");
+            Assert.True(f.controll == false, f.GetType().Name);
+            Run(1.5f);
+            Assert.True(f.controll, f.GetType().Name);
+        }
+    }
+
+    [Fact]
+    public void WalkingFromARampOntoTheGroundLeavesTheRamp()
+    {
+        foreach (Func<MonoBehaviour> make in hud)
+        {
+            Host.Reset();
+            Box("Ramp", new Vector3(-10, -0.5f, 0), new Vector3(20, 1, 20), "Rampa");
+            Box("Ground", new Vector3(100, -0.5f, 0), new Vector3(200, 1, 20), "Ground");
+            Canvas();
+            dynamic f = make();
+            f.transform.position = new Vector3(-3, 1, 0);
+            Run(0.2f);
+            Assert.True(f.naRampa, f.GetType().Name);
+            Axis("Horizontal", 1);
+            Run(0.6f);
+            Axis("Horizontal", 0);
+            Run(0.2f);
+            string name = f.GetType().Name + " at " + f.transform.position;
+            Assert.True(f.transform.position.x > 1 && f.grounded, name);
+            Assert.False(f.naRampa, name);
+            Assert.True(Math.Abs(f.GetComponent<Rigidbody>().velocity.y) < 0.5f, name);
+        }
+    }
+
+    [Fact]
+    public void ChargingKiGoesOnFromExactly300And400()
+    {
+        foreach (Func<MonoBehaviour> make in hud)
+            foreach (float start in new[] { 300f, 400f })
+            {
+                dynamic f = Stage(make);
+                Run(0.2f);
+                f.Ki = start;
+                Press("Attack");
+                Run(1.2f);
+                Release("Attack");
+                Assert.True(f.Ki > start + 10, f.GetType().Name + " Ki " + f.Ki);
+            }
+    }
+
+    [Fact]
+    public void Kamecontroller2WithOneWeaponForEachSlotItShowsFiresItsForm3MaxBlast()
+    {
+        var slots = new Kamecontroller2();
+        Kamecontroller2 f = Stage(hud[5]);
+        f.weapons = f.weapons.Take(slots.weapons.Length).ToArray();
+        f.kiblastMaxObj = f.kiblastMaxObj.Take(slots.kiblastMaxObj.Length).ToArray();
+        Run(0.2f);
+        Assert.True(f.controll);
+        f.SSJform = 3;
+        f.transformado = true;
+        f.Ki = 500;
+        Press("Magic");
+        Run(1.5f);
+        Release("Magic");
+        Host.Step();
+        Assert.Equal(1, Count("weapons3"));
+        Run(0.35f);
+        Assert.Equal(1, Count("kiblastMaxObj3(Clone)"));
     }
 }
