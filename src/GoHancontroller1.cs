@@ -216,7 +216,7 @@ public class GoHancontroller1 : MonoBehaviour
 			
 			RaycastHit hit;
 			// Two casts along the same ray: the first checks "Ground", the second "Rampa". A hit
-			// with another tag changes neither flag.
+			// with another tag clears both flags.
 			if(Physics.Raycast(Downray.transform.position,Downray.transform.forward,out hit,raysize))
 			{
 				if(hit.collider.tag == "Ground")
@@ -224,6 +224,11 @@ public class GoHancontroller1 : MonoBehaviour
 					grounded = true;
 					
 					voando = false;
+					naRampa = false;
+				}
+				else
+				{
+					grounded = false;
 					naRampa = false;
 				}
 			}

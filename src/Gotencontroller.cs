@@ -200,6 +200,11 @@ public class Gotencontroller : MonoBehaviour {
 								naRampa = false;
 								
 							}
+							else
+							{
+								grounded = false;
+								naRampa = false;
+							}
 							
 						}
 						

@@ -168,11 +168,14 @@ public class Hancontroller : MonoBehaviour {
 
 			hit = new RaycastHit ();
 			// This casts the same ray twice, once for each tag. A hit on anything not tagged
-			// Ground or Rampa leaves grounded and naRampa unchanged from the previous frame.
+			// Ground or Rampa clears grounded and naRampa.
 			if (Physics.Raycast (Downray.transform.position, Downray.transform.forward, out hit, raysize)) {
 				if (hit.collider.tag == "Ground") {
 					grounded = true;
 					voando = false;
+					naRampa = false;
+				} else {
+					grounded = false;
 					naRampa = false;
 				}
 			} else {

@@ -213,6 +213,9 @@ public class Kamecontroller1 : MonoBehaviour {
      grounded = true;
      voando = false;
      naRampa = false;
+    }else{
+     grounded = false;
+     naRampa = false;
     }
    }else{
     Debug.Log("saiu");

@@ -208,13 +208,18 @@ public class Vegetacontroller1 : MonoBehaviour
 			transform.localScale = new Vector3(-1,1,1);
 		
 		// Ground and ramp are tested with two separate casts. A miss on either clears grounded,
-		// and a hit whose tag is neither leaves the flags unchanged.
+		// and a hit whose tag is neither clears both flags.
 		RaycastHit hit = default(RaycastHit);
 		if(Physics.Raycast(Downray.transform.position, Downray.transform.forward,out hit, raysize)){
 			if(hit.collider.tag == "Ground")
 			{
 				grounded = true;
 				voando = false;
+				naRampa = false;
+			}
+			else
+			{
+				grounded = false;
 				naRampa = false;
 			}
 		}else{

@@ -207,6 +207,11 @@ public class controller : MonoBehaviour
                     voando = false;
                     naRampa = false;
                 }
+                else
+                {
+                    grounded = false;
+                    naRampa = false;
+                }
             } else
             {
                 Debug.Log("saiu");

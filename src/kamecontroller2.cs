@@ -233,6 +233,11 @@ public class Kamecontroller2 : MonoBehaviour
                     voando = false;
                     naRampa = false;
                 }
+                else
+                {
+                    grounded = false;
+                    naRampa = false;
+                }
             }
             else
             {

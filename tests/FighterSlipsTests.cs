@@ -209,6 +209,20 @@ public class FighterSlipsTests : SceneTest
     }
 
     [Fact]
+    public void AnUntaggedColliderUnderTheRayIsNotGround()
+    {
+        foreach (Func<MonoBehaviour> make in hud)
+        {
+            dynamic f = Stage(make);
+            Box("Crate", new Vector3(0, 0.1f, 0), new Vector3(4, 0.2f, 4), trigger: true);
+            Run(0.2f);
+            Assert.True(f.grounded);
+            Tap("Jump");
+            Assert.False(f.grounded, f.GetType().Name);
+        }
+    }
+
+    [Fact]
     public void ChargingKiGoesOnFromExactly300And400()
     {
         foreach (Func<MonoBehaviour> make in hud)
