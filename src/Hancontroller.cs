@@ -98,16 +98,15 @@ public class Hancontroller : MonoBehaviour {
 	/// </summary>
 	public void Update () {
 		RaycastHit hit;
-		int i,j;
+		int i;
 
 		// Movement is kept on the z = 0 plane, and height is capped at 28.
 		Vector3 position = transform.position;
 		position.z = 0;
 		transform.position = position;
 		if (transform.position.y >= 28) {
-			int k = 28;
 			Vector3 clamped = transform.position;
-			clamped.y = k;
+			clamped.y = 28;
 			transform.position = clamped;
 		}
 
@@ -249,9 +248,8 @@ public class Hancontroller : MonoBehaviour {
 				GetComponent<Rigidbody> ().velocity = fallVelocity;
 			}
 			if (GetComponent<Rigidbody> ().velocity.y < -17) {
-				int j1 = -17;
 				Vector3 limitVelocity = GetComponent<Rigidbody> ().velocity;
-				limitVelocity.y = j1;
+				limitVelocity.y = -17;
 				GetComponent<Rigidbody> ().velocity = limitVelocity;
 			}
 			if (doubletaptimer > 0)
@@ -315,13 +313,11 @@ public class Hancontroller : MonoBehaviour {
 					// The fighter faces its velocity, then the x and z parts of the quaternion are
 					// zeroed so it only turns about the vertical axis.
 					transform.rotation = Quaternion.LookRotation (GetComponent<Rigidbody> ().velocity - transform.up);
-					int j4 = 0;
 					Quaternion rotationX = transform.rotation;
-					rotationX.x = j4;
+					rotationX.x = 0;
 					transform.rotation = rotationX;
-					int k = 0;
 					Quaternion rotationZ = transform.rotation;
-					rotationZ.z = k;
+					rotationZ.z = 0;
 					transform.rotation = rotationZ;
 				}
 
@@ -383,9 +379,8 @@ public class Hancontroller : MonoBehaviour {
 				// which resets once it passes 3 or when combotime expires.
 				combo += 1;
 				if (voando == false) {
-					j = -3;
 					Vector3 attackVelocity = GetComponent<Rigidbody> ().velocity;
-					attackVelocity.y = j;
+					attackVelocity.y = -3;
 					GetComponent<Rigidbody> ().velocity = attackVelocity;
 				}
 				if (combotime == 0 && combo == 1) {

@@ -105,8 +105,7 @@ public class controller : MonoBehaviour
         // Keep the fighter on the z = 0 plane every frame so physics can never push it out of the
         // side-scrolling lane.
         Vector3 pos = transform.position;
-        int z;
-        pos.z = z = 0;
+        pos.z = 0;
         transform.position = pos;
 
         // Height is capped at 28 so flying cannot leave the playable area.
@@ -114,8 +113,7 @@ public class controller : MonoBehaviour
         {
 
             Vector3 pos1 = transform.position;
-            int y;
-            pos1.y = y = 28;
+            pos1.y = 28;
             transform.position = pos1;
         }
 
@@ -147,8 +145,7 @@ public class controller : MonoBehaviour
             {
 
                 Vector3 vel1 = GetComponent<Rigidbody>().velocity;
-                float y1;
-                vel1.y = y1 = GetComponent<Rigidbody>().velocity.y - 2;
+                vel1.y = GetComponent<Rigidbody>().velocity.y - 2;
                 GetComponent<Rigidbody>().velocity = vel1;
             }
 
@@ -279,10 +276,9 @@ public class controller : MonoBehaviour
                     GetComponent<Animation>().CrossFade("Dash_003");
 
                 Vector3 vel1 = GetComponent<Rigidbody>().velocity;
-                float y1;
                 // Extra fall acceleration on top of gravity, scaled by frame time so it is
                 // frame-rate independent.
-                vel1.y = y1 = GetComponent<Rigidbody>().velocity.y - Time.deltaTime * fallingforce;
+                vel1.y = GetComponent<Rigidbody>().velocity.y - Time.deltaTime * fallingforce;
                 GetComponent<Rigidbody>().velocity = vel1;
             }
 
@@ -291,8 +287,7 @@ public class controller : MonoBehaviour
             {
 
                 Vector3 vel1 = GetComponent<Rigidbody>().velocity;
-                int y1;
-                vel1.y = y1 = -17;
+                vel1.y = -17;
                 GetComponent<Rigidbody>().velocity = vel1;
             }
 
@@ -393,15 +388,11 @@ public class controller : MonoBehaviour
                     // The fighter faces its velocity. The quaternion's x and z are then zeroed so
                     // only the turn about the vertical axis remains and it never tilts.
                     transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
-                    int x = 0;
                     Quaternion rot = transform.rotation;
-                    float x1;
-                    rot.x = x1 = x;
+                    rot.x = 0;
                     transform.rotation = rot;
-                    int z1 = 0;
                     Quaternion rot1 = transform.rotation;
-                    float z2;
-                    rot1.z = z2 = z1;
+                    rot1.z = 0;
                     transform.rotation = rot1;
                 } 
             }
@@ -486,10 +477,8 @@ public class controller : MonoBehaviour
 
                 if (!voando)
                 {
-                    int num1 = -3;
                     Vector3 vel1 = GetComponent<Rigidbody>().velocity;
-                    float num;
-                    vel1.y = num = num1;
+                    vel1.y = -3;
                     GetComponent<Rigidbody>().velocity = vel1;
                 }
 
