@@ -280,9 +280,8 @@ public class Kamecontroller1 : MonoBehaviour {
     if(GetComponent<Rigidbody>().velocity.y < 0){
      GetComponent<Animation>().CrossFade("Falling");
     }
-    var fall = GetComponent<Rigidbody>().velocity.y - Time.deltaTime*fallingforce;
     Vector3 fallVel = GetComponent<Rigidbody>().velocity;
-    fallVel.y = fall;
+    fallVel.y = GetComponent<Rigidbody>().velocity.y - Time.deltaTime*fallingforce;
     GetComponent<Rigidbody>().velocity = fallVel;
    }
 

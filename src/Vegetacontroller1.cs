@@ -146,13 +146,11 @@ public class Vegetacontroller1 : MonoBehaviour
 	
 	// Update is called once per frame
 	public void Update () {
-		float z2;
 		// Movement is kept on the z = 0 plane, and the height is capped at 28.
-		transform.position = new Vector3(transform.position.x,transform.position.y,z2=0);
+		transform.position = new Vector3(transform.position.x,transform.position.y,0);
 		if(transform.position.y >28)
 		{
-				float z3;
-			transform.position = new Vector3(transform.position.x,z3=28,transform.position.z);
+			transform.position = new Vector3(transform.position.x,28,transform.position.z);
 		}
 		// The HUD reads life and energy from these fields, so they are pushed to the canvas every
 		// frame, even while control is locked.
@@ -176,9 +174,7 @@ public class Vegetacontroller1 : MonoBehaviour
 
 		if (vida <= 0) {
 			vida = 0;
-				GameObject obj;
-			obj = gameObject;
-			Destroy (obj);
+			Destroy (gameObject);
 		}
 				
 		if (vida >= maxvida)
@@ -297,10 +293,9 @@ public class Vegetacontroller1 : MonoBehaviour
 				
 		if(dash == true) 
 		{
-				float z7;
 			// During a dash the vertical velocity is zeroed and the motion follows lastdir. This
 			// keeps the dash going the last way the player faced even with no input.
-			GetComponent<Rigidbody>().velocity = new Vector3(dashforce*lastdir,z7=0,z7);
+			GetComponent<Rigidbody>().velocity = new Vector3(dashforce*lastdir,0,0);
 
 			for(int j=0;j < 4;j++)
 			{
@@ -418,10 +413,9 @@ public class Vegetacontroller1 : MonoBehaviour
 
 		if(CrossPlatformInputManager.GetButtonDown("Attack") && nocombo == false)
 		{
-				float z8;
 			combo++;
 			if(voando == false)
-				GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x,z8=-3,GetComponent<Rigidbody>().velocity.z);
+				GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x,-3,GetComponent<Rigidbody>().velocity.z);
 
 			if(combotime == 0 && combo ==1)
 			{
