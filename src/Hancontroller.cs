@@ -98,7 +98,6 @@ public class Hancontroller : MonoBehaviour {
 	/// </summary>
 	public void Update () {
 		RaycastHit hit;
-		int i;
 
 		// Movement is kept on the z = 0 plane, and height is capped at 28.
 		Vector3 position = transform.position;
@@ -265,7 +264,7 @@ public class Hancontroller : MonoBehaviour {
 				GetComponent<Rigidbody> ().velocity = new Vector3 (dashforce * lastdir, 0, 0);
 				// Only the dash aura matching the current SSJform is switched. Indexes 0 to 3 must
 				// exist in auradash.
-				for (i = 0; i < 4; i++) {
+				for (int i = 0; i < 4; i++) {
 					if (i == SSJform) {
 						auradash [i].active = true;
 					}
@@ -273,9 +272,9 @@ public class Hancontroller : MonoBehaviour {
 			}
 
 			if (dash == false) {
-				for(int i1 = 0; i1 < 4; i1++)
-					if (i1 == SSJform) {
-						auradash [i1].active = false;
+				for(int i = 0; i < 4; i++)
+					if (i == SSJform) {
+						auradash [i].active = false;
 					}
 			}
 			dirUp = CrossPlatformInputManager.GetAxis ("Vertical");

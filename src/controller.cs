@@ -314,12 +314,12 @@ public class controller : MonoBehaviour
 
                 // auradash needs at least 4 entries, one per form 0 to 3. Only the entry for the
                 // current form is switched.
-                for (int yorld = 0; yorld < 4; yorld++)
+                for (int i = 0; i < 4; i++)
                 {
 
-                    if (yorld == SSJform)
+                    if (i == SSJform)
                     {
-                        auradash[yorld].active = true;
+                        auradash[i].active = true;
                     }
 
                 }
@@ -328,12 +328,12 @@ public class controller : MonoBehaviour
             if (!dash)
             {
 
-                for (int yorld = 0; yorld < 4; yorld++)
+                for (int i = 0; i < 4; i++)
                 {
 
-                    if (yorld == SSJform)
+                    if (i == SSJform)
                     {
-                        auradash[yorld].active = false;
+                        auradash[i].active = false;
                     }
 
                 }

@@ -131,14 +131,14 @@ public class Kamecontroller2 : MonoBehaviour
         coin = PlayerPrefs.GetInt("Coins");
         maxvida = vida;
         layer1 = gameObject.layer;
-        for (int aa = 0; aa < 4; aa++)
+        for (int i = 0; i < 4; i++)
         {
-            auradash[aa].active = false;
+            auradash[i].active = false;
         }
 
-        for (int ba = 0; ba < 4; ba++)
+        for (int i = 0; i < 4; i++)
         {
-            weapons[ba].active = false;
+            weapons[i].active = false;
         }
 
         GetComponent<Animation>()["StopFlying"].layer = 1;
@@ -327,18 +327,18 @@ public class Kamecontroller2 : MonoBehaviour
                 GetComponent<Rigidbody>().velocity = new Vector3(dashforce * lastdir, 0, 0);
                 // Only the dash aura for the current form is switched on. auradash must hold at
                 // least four entries, one for each SSJform from 0 to 3.
-                for (int aa = 0; aa < 4; aa++)
+                for (int i = 0; i < 4; i++)
                 {
-                    if (aa == SSJform)
-                        auradash[aa].active = true;
+                    if (i == SSJform)
+                        auradash[i].active = true;
                 }
             }
             if (dash == false)
             {
-                for (int ba = 0; ba < 4; ba++)
+                for (int i = 0; i < 4; i++)
                 {
-                    if (ba == SSJform)
-                        auradash[ba].active = false;
+                    if (i == SSJform)
+                        auradash[i].active = false;
                 }
             }
             dirUp = CrossPlatformInputManager.GetAxis("Vertical");
