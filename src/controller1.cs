@@ -108,13 +108,11 @@ public bool dash;
 		// yaw survives.
 		transform.rotation = Quaternion.LookRotation( GetComponent<Rigidbody>().velocity- transform.forward );
 
-        float spx = 0;
         Quaternion rotx = this.transform.rotation;
-        rotx.x = spx ;
+        rotx.x = 0 ;
         transform.rotation = rotx;
-        float spz = 0;
         Quaternion rotz = this.transform.rotation;
-        rotz.z = spz;
+        rotz.z = 0;
         transform.rotation = rotz;
 
         

@@ -179,13 +179,11 @@ public class controller2 : MonoBehaviour
 		{
 			transform.rotation = Quaternion.LookRotation( GetComponent<Rigidbody>().velocity- transform.forward  );
 
-			float spx =  0 ;
 			Quaternion rotx = transform.rotation ;
-			rotx.x = spx ;
+			rotx.x = 0 ;
 			transform.rotation = rotx ;
-			float spz = 0;
 			Quaternion rotz = this.transform.rotation;
-			rotz.z = spz;
+			rotz.z = 0;
 			transform.rotation = rotz;
 
 

@@ -183,11 +183,11 @@ public class controller3 : MonoBehaviour
 
 		if(dir1 ==-1)
 		{
-			lastdir = (int)dir1 ;
+			lastdir = dir1 ;
 		}
 		if(dir1 == 1)
 		{
-			lastdir = (int)dir1  ;
+			lastdir = dir1  ;
 		}
 
 		dir = Input.GetAxis("Horizontal");
@@ -318,13 +318,11 @@ public class controller3 : MonoBehaviour
 		{
 			transform.rotation = Quaternion.LookRotation( GetComponent<Rigidbody>().velocity-  transform.up );
 
-			float spx =  0 ;
 			Quaternion rotx = transform.rotation ;
-			rotx.x = spx ;
+			rotx.x = 0 ;
 			transform.rotation = rotx ;
-			float spz = 0;
 			Quaternion rotz = this.transform.rotation;
-			rotz.z = spz;
+			rotz.z = 0;
 			transform.rotation = rotz;
 
 
