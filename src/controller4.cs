@@ -208,17 +208,15 @@ public class controller4 : MonoBehaviour {
 				GetComponent<Animation>().CrossFade("Dash_003");
 				// Each frame of falling multiplies downward speed by 1.05, so the fall speeds up
 				// beyond gravity. The next block caps it at -13.
-				float med = GetComponent<Rigidbody>().velocity.y * 1.05f;
 				Vector3 ve = GetComponent<Rigidbody>().velocity;
-				ve.y = med;
+				ve.y = GetComponent<Rigidbody>().velocity.y * 1.05f;
 				GetComponent<Rigidbody>().velocity = ve;
 			}
 		
 		if (GetComponent<Rigidbody>().velocity.y <  - 13)
 			{
-				float med = -13;
 				Vector3 ve = GetComponent<Rigidbody>().velocity;
-				ve.y = med;
+				ve.y = -13;
 				GetComponent<Rigidbody>().velocity = ve;
 			}
 		///banner
@@ -287,14 +285,14 @@ public class controller4 : MonoBehaviour {
 		if ( Input.GetAxis("Horizontal") != 0) // so vira quando se ta andando
 		{
 			transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
-			  Quaternion q = transform.rotation;
+			  Quaternion rotx = transform.rotation;
           // Zeroing x and z on the quaternion without normalising keeps only yaw. This is rough,
           // but it stops the body tilting toward the velocity.
-          q.x = 0; 
-          transform.rotation = q;
-		  Quaternion q2 = transform.rotation;
-          q2.z = 0; 
-          transform.rotation = q2;
+          rotx.x = 0; 
+          transform.rotation = rotx;
+		  Quaternion rotz = transform.rotation;
+          rotz.z = 0; 
+          transform.rotation = rotz;
 		}
 		
 	

@@ -219,17 +219,15 @@ public class controller5 : MonoBehaviour
 			if (!grounded && !(GetComponent<Rigidbody>().velocity.y >= 0) && !dash)
 			{
 				GetComponent<Animation>().CrossFade("Dash_003");
-				float y = GetComponent<Rigidbody>().velocity.y * 1.05f;
 				Vector3 velocity = GetComponent<Rigidbody>().velocity;
-				velocity.y = y;
+				velocity.y = GetComponent<Rigidbody>().velocity.y * 1.05f;
 				GetComponent<Rigidbody>().velocity = velocity;
 			}
 			if (!(GetComponent<Rigidbody>().velocity.y >= -13))
 			{
-				int y2 = -13;
-				Vector3 velocity2 = GetComponent<Rigidbody>().velocity;
-				velocity2.y = y2;
-				GetComponent<Rigidbody>().velocity = velocity2;
+				Vector3 velocity = GetComponent<Rigidbody>().velocity;
+				velocity.y = -13;
+				GetComponent<Rigidbody>().velocity = velocity;
 			}
 			if (!(doubletaptimer <= 0))
 			{
@@ -296,13 +294,11 @@ public class controller5 : MonoBehaviour
 				// Only the yaw of the look rotation is kept; zeroing x and z on the quaternion
 				// drops pitch and roll without renormalizing.
 				transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
-				int x = 0;
 				Quaternion rotation = transform.rotation;
-				rotation.x = x;
+				rotation.x = 0;
 				transform.rotation = rotation;
-				int z = 0;
 				Quaternion rotation2 = transform.rotation;
-				rotation2.z = z;
+				rotation2.z = 0;
 				transform.rotation = rotation2;
 			}
 			// A tap fires Kiblast right away; Kiblast only spawns the shot if charge is still

@@ -93,9 +93,8 @@ public class controller6 : MonoBehaviour
 			// On a ramp, 2 is taken from vertical speed each frame so the body keeps to the slope
 			// instead of floating off it.
 			if (naRampa) {
-				float yvel = GetComponent<Rigidbody> ().velocity.y - 2f;
 				Vector3 v = GetComponent<Rigidbody> ().velocity;
-				v.y = yvel;
+				v.y = GetComponent<Rigidbody> ().velocity.y - 2f;
 				GetComponent<Rigidbody> ().velocity = v;
 			}
 
@@ -209,9 +208,8 @@ public class controller6 : MonoBehaviour
 				if (!(GetComponent<Rigidbody> ().velocity.y >= 0))
 					if (!dash) {
 						GetComponent<Animation> ().CrossFade ("Dash_003");
-						float yvel = GetComponent<Rigidbody> ().velocity.y * 1.05f;
 						Vector3 v = GetComponent<Rigidbody> ().velocity;
-						v.y = yvel;
+						v.y = GetComponent<Rigidbody> ().velocity.y * 1.05f;
 						GetComponent<Rigidbody> ().velocity = v;
 
 					}
@@ -219,9 +217,8 @@ public class controller6 : MonoBehaviour
 
 
 			if (!(GetComponent<Rigidbody> ().velocity.y >= -13)) {
-				int yvel = -13;
 				Vector3 v = GetComponent<Rigidbody> ().velocity;
-				v.y = yvel;
+				v.y = -13;
 				GetComponent<Rigidbody> ().velocity = v;
 			}
 			if (!(doubletaptimer <= 0))
@@ -269,15 +266,13 @@ public class controller6 : MonoBehaviour
 				// zeroed, which keeps only yaw. Setting raw components gives an unnormalised
 				// quaternion.
 				transform.rotation = Quaternion.LookRotation (GetComponent<Rigidbody> ().velocity - transform.up);
-				int rotx = 0;
 
 				Quaternion rot = transform.rotation;
-				rot.x = rotx;
+				rot.x = 0;
 				transform.rotation = rot;
-				int rotz = 0;
 
 				Quaternion rot2 = transform.rotation;
-				rot2.z = rotz;
+				rot2.z = 0;
 				transform.rotation = rot2;
 
 			}
