@@ -100,10 +100,9 @@ public class controller7 : MonoBehaviour {
 			{
 				// On a ramp the vertical velocity drops by 2 every frame to keep the body pressed
 				// onto the slope.
-				float n = GetComponent<Rigidbody>().velocity.y - 2;
-				Vector3 m = GetComponent<Rigidbody>().velocity;
-				m.y = n;
-				GetComponent<Rigidbody>().velocity = m;
+				Vector3 velocity = GetComponent<Rigidbody>().velocity;
+				velocity.y = GetComponent<Rigidbody>().velocity.y - 2;
+				GetComponent<Rigidbody>().velocity = velocity;
 
 			}
 			GetComponent<Animation>()["Dash_007"].speed = 2;
@@ -224,7 +223,7 @@ public class controller7 : MonoBehaviour {
 			if (CrossPlatformInputManager.GetButtonDown("Jump") && grounded)
 			{
 				doubletaptimer = doubletCooldown;
-				GetComponent<Rigidbody>().velocity = new Vector3((float)speed*dir1,(float)jumpforce,0);
+				GetComponent<Rigidbody>().velocity = new Vector3((float)speed*dir1,jumpforce,0);
 				GetComponent<Animation>().CrossFade("Dash_002");
 			}
 			//falilin
@@ -234,19 +233,17 @@ public class controller7 : MonoBehaviour {
 				GetComponent<Animation>().CrossFade("Dash_003");
 				// While falling the downward speed grows 5% per frame, e.g. -4 becomes -4.2, until
 				// the cap below.
-				float i = GetComponent<Rigidbody>().velocity.y * 1.05f;
-				Vector3 n = GetComponent<Rigidbody>().velocity;
-				n.y = i;
-				GetComponent<Rigidbody>().velocity = n;
+				Vector3 velocity = GetComponent<Rigidbody>().velocity;
+				velocity.y = GetComponent<Rigidbody>().velocity.y * 1.05f;
+				GetComponent<Rigidbody>().velocity = velocity;
 			}
 			// Terminal fall speed is -13, applied after the 5% growth so the growth can never
 			// exceed it.
 			if (GetComponent<Rigidbody>().velocity.y < -13)
 			{
-				int i = -13;
-				Vector3 n = GetComponent<Rigidbody>().velocity;
-				n.y = i;
-				GetComponent<Rigidbody>().velocity = n;
+				Vector3 velocity = GetComponent<Rigidbody>().velocity;
+				velocity.y = -13;
+				GetComponent<Rigidbody>().velocity = velocity;
 			}
 			//diminuir tick do double tap
 			if (doubletaptimer > 0)
@@ -264,7 +261,7 @@ public class controller7 : MonoBehaviour {
 			{
 				// While dashing the body moves only along lastdir with no vertical speed,
 				// overriding the run and fall velocities set above.
-				GetComponent<Rigidbody>().velocity = new Vector3((float)dashforce*lastdir,(float)0,(float)0);
+				GetComponent<Rigidbody>().velocity = new Vector3((float)dashforce*lastdir,0,0);
 				auradash.active = true;
 			}
 			if (!dash)
@@ -309,7 +306,7 @@ public class controller7 : MonoBehaviour {
 				{GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;}
 				if (!dash)
 				{
-					GetComponent<Rigidbody>().velocity = new Vector3((float)speed * dir1,(float)speed * dirUp,0);
+					GetComponent<Rigidbody>().velocity = new Vector3((float)speed * dir1,speed * dirUp,0);
 				}
 			}
 			//fixa o lookrotation dele para ficar estatico no eixo x, para não tomar uma rasteira em primeira pessoa
@@ -318,14 +315,12 @@ public class controller7 : MonoBehaviour {
 				// Faces the velocity, then the x and z quaternion components are zeroed so the
 				// body only turns about the vertical axis.
 				transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
-				int i = 0;
-				Quaternion n = transform.rotation;
-				n.x = i;
-				transform.rotation = n;
-				int q = 0;
-				Quaternion m = transform.rotation;
-				m.z = q;
-				transform.rotation = m;
+				Quaternion rotx = transform.rotation;
+				rotx.x = 0;
+				transform.rotation = rotx;
+				Quaternion rotz = transform.rotation;
+				rotz.z = 0;
+				transform.rotation = rotz;
 			}
 			
 			//Atk kiblast carregado
