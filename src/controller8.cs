@@ -103,10 +103,9 @@ public class controller8 : MonoBehaviour
             if (naRampa)
             {
 
-                float vely = GetComponent<Rigidbody>().velocity.y - 2;
-                Vector3 vel = GetComponent<Rigidbody>().velocity;
-                vel.y = vely;
-                GetComponent<Rigidbody>().velocity = vel;
+                Vector3 velocity = GetComponent<Rigidbody>().velocity;
+                velocity.y = GetComponent<Rigidbody>().velocity.y - 2;
+                GetComponent<Rigidbody>().velocity = velocity;
 
             }
             GetComponent<Animation>()["Dash_007"].speed = 2;
@@ -245,19 +244,17 @@ public class controller8 : MonoBehaviour
                 if (GetComponent<Rigidbody>().velocity.y < 0 && !dash)
                 {
                     GetComponent<Animation>().CrossFade("Dash_003");
-                    float valor = GetComponent<Rigidbody>().velocity.y * 1.05F;
-                    Vector3 gingle = GetComponent<Rigidbody>().velocity;
-                    gingle.y = valor;
-                    GetComponent<Rigidbody>().velocity = gingle;
+                    Vector3 velocity = GetComponent<Rigidbody>().velocity;
+                    velocity.y = GetComponent<Rigidbody>().velocity.y * 1.05F;
+                    GetComponent<Rigidbody>().velocity = velocity;
                 }
 
             if (GetComponent<Rigidbody>().velocity.y < -13)
             {
 
-                int valor = -13;
-                Vector3 gingle = GetComponent<Rigidbody>().velocity;
-                gingle.y = valor;
-                GetComponent<Rigidbody>().velocity = gingle;
+                Vector3 velocity = GetComponent<Rigidbody>().velocity;
+                velocity.y = -13;
+                GetComponent<Rigidbody>().velocity = velocity;
             }
 
             if (doubletaptimer > 0)
@@ -332,15 +329,13 @@ public class controller8 : MonoBehaviour
                 // zeroed without renormalizing, which leaves mostly a yaw turn.
                 transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
 
-                var valor = 0;
-                Quaternion gingle = transform.rotation;
-                gingle.x = valor;
-                transform.rotation = gingle;
+                Quaternion rotx = transform.rotation;
+                rotx.x = 0;
+                transform.rotation = rotx;
 
-                var vale = 0;
-                Quaternion gingl = transform.rotation;
-                gingl.z = vale;
-                transform.rotation = gingl;
+                Quaternion rotz = transform.rotation;
+                rotz.z = 0;
+                transform.rotation = rotz;
             }
 
             // A tap fires one blast through Kiblast. Holding the button builds kiblastCharge, and
