@@ -428,8 +428,6 @@ public class Tensai : MonoBehaviour
                 GetComponent<Animation>()["RunNinja"].speed = 3;
                 GetComponent<Animation>().Play("RunNinja");
 
-                Vector2 action = Input.mousePosition;
-
                 tocouAnalogico = true;
 
                 PosClique = Input.mousePosition;
@@ -622,8 +620,6 @@ public class Tensai : MonoBehaviour
                             GetComponent<Animation>()["RunNinja"].speed = 3;
                             GetComponent<Animation>().Play("RunNinja");
 
-                            Vector2 action = Input.GetTouch(touchcount).position;
-
                             tocouAnalogico = true;
 
                             PosClique = Input.GetTouch(touchcount).position;
@@ -720,21 +716,13 @@ public class Tensai : MonoBehaviour
     public float Move(float PosMy, float PosAy, float TamA)
     {
 
-        float y = 0;
-
-        y = (PosMy - PosAy) / TamA * MaxAcel;
-
-        return y ;
+        return (PosMy - PosAy) / TamA * MaxAcel;
     }
 
     public float Rot(float PosMx, float PosAx, float TamA)
     {
 
-        float y = 0;
-
-        y = (PosMx - PosAx) / TamA * MaxRot;
-
-        return y;
+        return (PosMx - PosAx) / TamA * MaxRot;
     }
 
     //This function gets the constrained position for the end point (The one that moves)
@@ -844,7 +832,7 @@ public class Tensai : MonoBehaviour
 		while (i < 1)
 		{
 			yield return new WaitForSeconds(0.7f);
-			GameObject kb = Instantiate(investieffect, targetkiblast.transform.position, transform.rotation) as GameObject;
+			Instantiate(investieffect, targetkiblast.transform.position, transform.rotation);
 			i++;
 		}
 
@@ -866,7 +854,7 @@ public class Tensai : MonoBehaviour
 		
 		energia -= 20;
 		// weaponSelecionado comes from PlayerPrefs and must index into Weapon, from 0 to 4.
-		GameObject kb = Instantiate(Weapon[weaponSelecionado], targetkiblast.transform.position, targetkiblast.transform.rotation) as GameObject;
+		Instantiate(Weapon[weaponSelecionado], targetkiblast.transform.position, targetkiblast.transform.rotation);
 		yield return new WaitForSeconds(0.7f);
 
 		kame = false;
@@ -884,7 +872,7 @@ public class Tensai : MonoBehaviour
 
         yield return new WaitForSeconds(0.3f);
 
-        GameObject kb = Instantiate(kiexpansionatk, targetkiblast.transform.position, transform.rotation) as GameObject;
+        Instantiate(kiexpansionatk, targetkiblast.transform.position, transform.rotation);
 
         Velocidade = 300;
 
@@ -915,7 +903,7 @@ public class Tensai : MonoBehaviour
 
         yield return new WaitForSeconds(0.3f);
 
-        GameObject sc = Instantiate(socoatk, targetkiblast.transform.position, transform.rotation) as GameObject;
+        Instantiate(socoatk, targetkiblast.transform.position, transform.rotation);
 
         GetComponent<Rigidbody>().velocity = Vector3.zero;
         soco = false;
@@ -938,7 +926,7 @@ public class Tensai : MonoBehaviour
 
 		yield return new WaitForSeconds(0.5f);
 
-		GameObject sc = Instantiate(socoatkFinal, targetkiblast.transform.position, transform.rotation) as GameObject;
+		Instantiate(socoatkFinal, targetkiblast.transform.position, transform.rotation);
 		rotspeed = 5;
 		GetComponent<Rigidbody>().velocity = Vector3.zero;
 		soco = false;
@@ -969,7 +957,7 @@ public class Tensai : MonoBehaviour
 		// Layers 8 and 9 ignore each other for the 2 s of the dash and collide again when it ends.
 		Physics.IgnoreLayerCollision (8, 9, true);
         energia -= 20;
-        GameObject kb = Instantiate(Shadowstepobj, transform.position, transform.rotation) as GameObject;
+        Instantiate(Shadowstepobj, transform.position, transform.rotation);
         Velocidade = 300;
 
         yield return new WaitForSeconds(2f);
@@ -985,7 +973,7 @@ public class Tensai : MonoBehaviour
 	{
 
 		transformcolldown = tcTime;
-		GameObject kb = Instantiate(aura, transform.position, transform.rotation) as GameObject;
+		Instantiate(aura, transform.position, transform.rotation);
 		transforme = true;
 	}
 	#endregion
