@@ -112,27 +112,21 @@ public class buu : UnityEngine.MonoBehaviour
 				if (distX > 1)
 				{
 					this.transform.rotation = UnityEngine.Quaternion.LookRotation(this.GetComponent<UnityEngine.Rigidbody>().velocity - this.transform.up);
-					int num = 0;
-					UnityEngine.Quaternion quaternion = this.transform.rotation;
-					float num2 = quaternion.x = (float)num;
-					UnityEngine.Quaternion quaternion2;
-					this.transform.rotation = (quaternion2 = quaternion);
-					int num3 = 0;
-					quaternion = this.transform.rotation;
-					float num4 = quaternion.z = (float)num3;
-					UnityEngine.Quaternion quaternion3;
-					this.transform.rotation = (quaternion3 = quaternion);
+					UnityEngine.Quaternion rotation = this.transform.rotation;
+					rotation.x = 0f;
+					this.transform.rotation = rotation;
+					rotation = this.transform.rotation;
+					rotation.z = 0f;
+					this.transform.rotation = rotation;
 				}
 			}
 			// Within mindist, keep the enemy's height and either hold the attack pose or start a
 			// new attack.
 			if (this.dist < this.mindist)
 			{
-				int num5 = 0;
-				UnityEngine.Vector3 vector = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-				float num6 = vector.y = (float)num5;
-				UnityEngine.Vector3 vector4;
-				this.GetComponent<UnityEngine.Rigidbody>().velocity = (vector4 = vector);
+				UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
+				velocity.y = 0f;
+				this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 				if (this.attack)
 				{
 					this.GetComponent<UnityEngine.Animation>().Stop("Dash_001");

@@ -207,16 +207,12 @@ public class random2dmove3 : UnityEngine.MonoBehaviour
 			// Zeroing the x and z components leaves only y and w, so the model turns about its
 			// vertical axis only.
 			this.transform.rotation = UnityEngine.Quaternion.LookRotation(this.GetComponent<UnityEngine.Rigidbody>().velocity - this.transform.up);
-			int num = 0;
-			UnityEngine.Quaternion quaternion = this.transform.rotation;
-			float num2 = quaternion.x = (float)num;
-			UnityEngine.Quaternion quaternion2;
-			this.transform.rotation = (quaternion2 = quaternion);
-			int num3 = 0;
-			quaternion = this.transform.rotation;
-			float num4 = quaternion.z = (float)num3;
-			UnityEngine.Quaternion quaternion3;
-			this.transform.rotation = (quaternion3 = quaternion);
+			UnityEngine.Quaternion rotation = this.transform.rotation;
+			rotation.x = 0f;
+			this.transform.rotation = rotation;
+			rotation = this.transform.rotation;
+			rotation.z = 0f;
+			this.transform.rotation = rotation;
 			// At a side edge, pick a new direction with X pointing inward. The change flag then
 			// blocks a top, bottom or ground flip for 1 s.
 			if (this.transform.position.x >= this.maxX || this.transform.position.x <= this.minX)
@@ -239,16 +235,12 @@ public class random2dmove3 : UnityEngine.MonoBehaviour
 				this.StartCoroutine(this.chan());
 			}
 			// Clamp afterwards so a fast frame cannot leave the box.
-			float num5 = UnityEngine.Mathf.Clamp(this.transform.position.x, this.minX, this.maxX);
-			UnityEngine.Vector3 vector = this.transform.position;
-			float num6 = vector.x = num5;
-			UnityEngine.Vector3 vector2;
-			this.transform.position = (vector2 = vector);
-			float num7 = UnityEngine.Mathf.Clamp(this.transform.position.y, this.minY, this.maxY);
-			UnityEngine.Vector3 vector3 = this.transform.position;
-			float num8 = vector3.y = num7;
-			UnityEngine.Vector3 vector4;
-			this.transform.position = (vector4 = vector3);
+			UnityEngine.Vector3 position = this.transform.position;
+			position.x = UnityEngine.Mathf.Clamp(this.transform.position.x, this.minX, this.maxX);
+			this.transform.position = position;
+			position = this.transform.position;
+			position.y = UnityEngine.Mathf.Clamp(this.transform.position.y, this.minY, this.maxY);
+			this.transform.position = position;
 		}
 		if (!this.chacerStyle && this.controll)
 		{
@@ -269,28 +261,22 @@ public class random2dmove3 : UnityEngine.MonoBehaviour
 				if (distX > 1)
 				{
 					this.transform.rotation = UnityEngine.Quaternion.LookRotation(this.GetComponent<UnityEngine.Rigidbody>().velocity - this.transform.up);
-					int num9 = 0;
-					UnityEngine.Quaternion quaternion = this.transform.rotation;
-					float num10 = quaternion.x = (float)num9;
-					UnityEngine.Quaternion quaternion4;
-					this.transform.rotation = (quaternion4 = quaternion);
-					int num11 = 0;
-					quaternion = this.transform.rotation;
-					float num12 = quaternion.z = (float)num11;
-					UnityEngine.Quaternion quaternion5;
-					this.transform.rotation = (quaternion5 = quaternion);
+					UnityEngine.Quaternion rotation = this.transform.rotation;
+					rotation.x = 0f;
+					this.transform.rotation = rotation;
+					rotation = this.transform.rotation;
+					rotation.z = 0f;
+					this.transform.rotation = rotation;
 				}
 			}
 			// Attack type 1 is close range: horizontal gap under mindist2 and vertical gap of at
 			// most 2.
 			if (this.atktype == 1 && this.distX < this.mindist2 && this.distY <= 2)
 			{
-				int num13 = 0;
 				// Drop vertical motion so the enemy holds its height while attacking.
-				UnityEngine.Vector3 vector = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-				float num14 = vector.y = (float)num13;
-				UnityEngine.Vector3 vector5;
-				this.GetComponent<UnityEngine.Rigidbody>().velocity = (vector5 = vector);
+				UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
+				velocity.y = 0f;
+				this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 				// attack and attack2 shut each other out. A new attack starts only when neither is
 				// running.
 				if (this.attack && !this.attack2)
@@ -306,11 +292,9 @@ public class random2dmove3 : UnityEngine.MonoBehaviour
 			// Attack type 2 uses the full distance rather than the per-axis gaps.
 			if (this.atktype == 2 && this.dist < this.mindist)
 			{
-				int num15 = 0;
-				UnityEngine.Vector3 vector = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-				float num16 = vector.y = (float)num15;
-				UnityEngine.Vector3 vector6;
-				this.GetComponent<UnityEngine.Rigidbody>().velocity = (vector6 = vector);
+				UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
+				velocity.y = 0f;
+				this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 				if (this.attack2 && !this.attack)
 				{
 					this.GetComponent<UnityEngine.Animation>().Stop("Dash_001");
