@@ -101,11 +101,11 @@ public class random2dmoveAndroid : MonoBehaviour
         // either way.
         this.randomX = UnityEngine.Random.Range(-48f, 48f);
         this.randomY = UnityEngine.Random.Range(1f, 25f);
-        (this.GetComponent<Animation>()["Dash_001"] as AnimationState).layer = 1;
-        (this.GetComponent<Animation>()["Dash_005"] as AnimationState).layer = 2;
-        (this.GetComponent<Animation>()["Dash_008"] as AnimationState).layer = 3;
-        (this.GetComponent<Animation>()["Dash_014"] as AnimationState).layer = 3;
-        (this.GetComponent<Animation>()["Dash_015"] as AnimationState).layer = 3;
+        this.GetComponent<Animation>()["Dash_001"].layer = 1;
+        this.GetComponent<Animation>()["Dash_005"].layer = 2;
+        this.GetComponent<Animation>()["Dash_008"].layer = 3;
+        this.GetComponent<Animation>()["Dash_014"].layer = 3;
+        this.GetComponent<Animation>()["Dash_015"].layer = 3;
         this.player = GameObject.FindGameObjectWithTag("Player");
         this.rand = UnityEngine.Random.Range(0, this.Itemobj.Length);
     }
@@ -187,18 +187,16 @@ public class random2dmoveAndroid : MonoBehaviour
         }
         if (this.chacerStyle && this.controll)
         {
-            this.GetComponent<Rigidbody>().velocity = new Vector3(this.randomX, this.randomY, 0f).normalized * (float)this.moveSpeed;
+            this.GetComponent<Rigidbody>().velocity = new Vector3(this.randomX, this.randomY, 0f).normalized * this.moveSpeed;
             this.GetComponent<Animation>().CrossFade("Dash_001");
             // The rotation's x and z components are then zeroed so the enemy only turns about the
             // vertical axis while facing its movement.
             this.transform.rotation = Quaternion.LookRotation(this.GetComponent<Rigidbody>().velocity - this.transform.up);
-            int num = 0;
             Quaternion rotation = this.transform.rotation;
-            rotation.x = (float)num;
+            rotation.x = 0f;
             this.transform.rotation = rotation;
-            int num2 = 0;
             Quaternion rotation2 = this.transform.rotation;
-            rotation2.z = (float)num2;
+            rotation2.z = 0f;
             this.transform.rotation = rotation2;
             // Touching the x bounds picks a new direction with x pointing inward; change then
             // holds off a top, bottom or ground flip for one second through chan.
@@ -243,20 +241,18 @@ public class random2dmoveAndroid : MonoBehaviour
             {
                 this.GetComponent<Animation>().CrossFade("Dash_001");
                 this.GetComponent<Animation>()["Dash_001"].speed = 2f;
-                this.GetComponent<Rigidbody>().velocity = (new Vector3(this.destinationPosition.x, this.destinationPosition.y, this.destinationPosition.z) - this.transform.position).normalized * (float)this.moveSpeed;
+                this.GetComponent<Rigidbody>().velocity = (new Vector3(this.destinationPosition.x, this.destinationPosition.y, this.destinationPosition.z) - this.transform.position).normalized * this.moveSpeed;
                 this.GetComponent<Animation>().CrossFade("Dash_001");
                 // Facing only updates when more than 1 unit apart horizontally, which stops it
                 // spinning when directly above or below the player.
                 if (this.distX > 1f)
                 {
                     this.transform.rotation = Quaternion.LookRotation(this.GetComponent<Rigidbody>().velocity - this.transform.up);
-                    int num3 = 0;
                     Quaternion rotation3 = this.transform.rotation;
-                    rotation3.x = (float)num3;
+                    rotation3.x = 0f;
                     this.transform.rotation = rotation3;
-                    int num4 = 0;
                     Quaternion rotation4 = this.transform.rotation;
-                    rotation4.z = (float)num4;
+                    rotation4.z = 0f;
                     this.transform.rotation = rotation4;
                 }
             }
@@ -264,9 +260,8 @@ public class random2dmoveAndroid : MonoBehaviour
             // <= 2); atktype 2 triggers on distance alone.
             if (this.atktype == 1 && this.distX < this.mindist2 && this.distY <= 2f)
             {
-                int num5 = 0;
                 Vector3 velocity = this.GetComponent<Rigidbody>().velocity;
-                velocity.y = (float)num5;
+                velocity.y = 0f;
                 this.GetComponent<Rigidbody>().velocity = velocity;
                 if (this.attack && !this.attack2)
                 {
@@ -281,9 +276,8 @@ public class random2dmoveAndroid : MonoBehaviour
             }
             if (this.atktype == 2 && this.dist < this.mindist2)
             {
-                int num6 = 0;
                 Vector3 velocity2 = this.GetComponent<Rigidbody>().velocity;
-                velocity2.y = (float)num6;
+                velocity2.y = 0f;
                 this.GetComponent<Rigidbody>().velocity = velocity2;
                 if (this.attack2 && !this.attack)
                 {
@@ -300,7 +294,7 @@ public class random2dmoveAndroid : MonoBehaviour
 
     public IEnumerator chan()
     {
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         this.change = false;
         
     }
@@ -368,9 +362,9 @@ public class random2dmoveAndroid : MonoBehaviour
         this.atktype = UnityEngine.Random.Range(1, 3);
         this.GetComponent<Rigidbody>().velocity = Vector3.zero;
         this.attack = true;
-        yield return new WaitForSeconds((float)(0.5f));
+        yield return new WaitForSeconds(0.5f);
         UnityEngine.Object.Instantiate(this.atk, this.target.transform.position, this.target.transform.rotation);
-        yield return new WaitForSeconds((float)this.timtoattack);
+        yield return new WaitForSeconds(this.timtoattack);
         this.attack = false;
     }
 
@@ -379,10 +373,10 @@ public class random2dmoveAndroid : MonoBehaviour
         this.atktype = UnityEngine.Random.Range(1, 3);
         this.GetComponent<Animation>().CrossFade("Dash_015");
         this.attack2 = true;
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         this.GetComponent<Rigidbody>().velocity = Vector3.zero;
         UnityEngine.Object.Instantiate(this.atkmax, this.target.transform.position, this.target.transform.rotation);
-        yield return new WaitForSeconds((float)this.timtoattack2);
+        yield return new WaitForSeconds(this.timtoattack2);
         this.attack2 = false;
     }
 
@@ -390,10 +384,10 @@ public class random2dmoveAndroid : MonoBehaviour
     {
         this.GetComponent<Animation>().CrossFade("Dash_016");
         this.attack2 = true;
-        yield return new WaitForSeconds((float)(0.5f));
+        yield return new WaitForSeconds(0.5f);
         this.GetComponent<Rigidbody>().velocity = Vector3.zero;
         UnityEngine.Object.Instantiate(this.atkmax2, this.transform.position, this.target.transform.rotation);
-        yield return new WaitForSeconds((float)this.timtoattack2);
+        yield return new WaitForSeconds(this.timtoattack2);
         this.attack2 = false;
     }
 
@@ -402,14 +396,14 @@ public class random2dmoveAndroid : MonoBehaviour
         // Each Hit removes 1 health, so starting it three times costs 3; after 3 seconds control
         // returns.
         this.vida--;
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
         this.controll = true;
     }
 
     public IEnumerator HitEspecial()
     {
         this.vida -= 3;
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         this.controll = true;
     }
 
