@@ -58,21 +58,18 @@ public class Cell : MonoBehaviour
             PlayerPrefs.SetInt("inimigosmortos", this.inimigosmortos);
             UnityEngine.Object.Destroy(this.gameObject);
         }
-        if (((bool)(UnityEngine.Object)this.player)) {
+        if (this.player) {
             this.destinationPosition = this.player.transform.position;
         }
         this.pos = this.transform.position;
-        if (((bool)(UnityEngine.Object)this.player)) {
-            this.dist = UnityEngine.Vector2.Distance(((UnityEngine.Vector2)(this.pos)), ((UnityEngine.Vector2)(this.player.transform.position)));
+        if (this.player) {
+            this.dist = UnityEngine.Vector2.Distance(this.pos, this.player.transform.position);
         }
         this.distY = Mathf.Abs((this.destinationPosition.y - this.transform.position.y));
         this.distX = Mathf.Abs((this.destinationPosition.x - this.transform.position.x));
         this.vel = this.GetComponent<Rigidbody>().velocity;
-        float tiltX;
         Quaternion rotX;
-        float tiltZ;
         Quaternion rotZ;
-        float velY;
         Vector3 flatVel;
         if (this.controll) {
             if (!(this.dist <= this.maxdist)) {
@@ -87,22 +84,19 @@ public class Cell : MonoBehaviour
                 this.GetComponent<Animation>().CrossFade("Dash_001");
                 if (!(this.distX <= 1)) {
                     this.transform.rotation = Quaternion.LookRotation((this.GetComponent<Rigidbody>().velocity - this.transform.up));
-                    tiltX = 0;
                     rotX = this.transform.rotation;
-                    rotX.x = tiltX;
+                    rotX.x = 0;
                     this.transform.rotation = rotX;
-                    tiltZ = 0;
                     rotZ = this.transform.rotation;
-                    rotZ.z = tiltZ;
+                    rotZ.z = 0;
                     this.transform.rotation = rotZ;
                 }
             }
             // Inside mindist the enemy holds still while attack is true; the charge animation is
             // replayed every frame while the attack coroutine runs.
             if (!(this.dist >= this.mindist)) {
-                velY = 0;
                 flatVel = this.GetComponent<Rigidbody>().velocity;
-                flatVel.y = velY;
+                flatVel.y = 0;
                 this.GetComponent<Rigidbody>().velocity = flatVel;
                 if (this.attack) {
                     this.GetComponent<Animation>().Stop("Dash_001");
@@ -137,7 +131,7 @@ public class Cell : MonoBehaviour
         this.GetComponent<Rigidbody>().velocity = Vector3.zero;
         this.attack = true;
         this.chargeObj.active = true;
-        if (((bool)(UnityEngine.Object)this.especialui)) {
+        if (this.especialui) {
             especialui.active = true;
         }
         yield return new WaitForSeconds(2);
@@ -145,7 +139,7 @@ public class Cell : MonoBehaviour
         UnityEngine.Object.Instantiate(atk, target.transform.position, target.transform.rotation);
         yield return new WaitForSeconds(timtoattack);
         this.attack = false;
-        if (((bool)(UnityEngine.Object)this.especialui)) {
+        if (this.especialui) {
             especialui.active = false;
         }
     }
@@ -161,7 +155,7 @@ public class Cell : MonoBehaviour
     }
     public virtual void OnDestroy() {
         // A Cell destroyed mid-attack hides the shared UI its attack showed.
-        if (this.attack && ((bool)(UnityEngine.Object)this.especialui)) {
+        if (this.attack && this.especialui) {
             especialui.active = false;
         }
     }

@@ -77,27 +77,17 @@ public class random2dmoveBuu : MonoBehaviour
         this.rand = UnityEngine.Random.Range(0, Itemobj.Length);
     }
     public virtual void Update() {
-        float flatZ;
-        int roamTiltX;
         Quaternion roamRotX;
-        int roamTiltZ;
         Quaternion roamRotZ;
-        float clampedX;
         Vector3 clampedPosX;
-        float clampedY;
         Vector3 clampedPosY;
-        int chaseTiltX;
         Quaternion chaseRotX;
-        int chaseTiltZ;
         Quaternion chaseRotZ;
-        int meleeVelY;
         Vector3 meleeVel;
-        int impactVelY;
         Vector3 impactVel;
         // Pins z to 0 every frame so motion and the 2D distance checks stay on the x/y plane.
-        flatZ = 0F;
         Vector3 flatPosition = this.transform.position;
-        flatPosition.z = flatZ;
+        flatPosition.z = 0F;
         this.transform.position = flatPosition;
         // The kill count is re-read from PlayerPrefs each frame so that several enemies dying
         // share one running total instead of overwriting each other.
@@ -142,12 +132,12 @@ public class random2dmoveBuu : MonoBehaviour
                 StartCoroutine(this.ataqueimpacto2());
             }
         }
-        if (((bool)(UnityEngine.Object)this.player)) {
+        if (this.player) {
             this.destinationPosition = this.player.transform.position;
         }
         this.pos = this.transform.position;
-        if (((bool)(UnityEngine.Object)this.player)) {
-            this.dist = UnityEngine.Vector2.Distance(((UnityEngine.Vector2)(this.pos)), ((UnityEngine.Vector2)(this.player.transform.position)));
+        if (this.player) {
+            this.dist = UnityEngine.Vector2.Distance(this.pos, this.player.transform.position);
         }
         this.distY = Mathf.Abs((this.destinationPosition.y - this.transform.position.y));
         this.distX = Mathf.Abs((this.destinationPosition.x - this.transform.position.x));
@@ -167,13 +157,11 @@ public class random2dmoveBuu : MonoBehaviour
             // Looks along velocity minus up, then zeroes the quaternion x and z fields to keep the
             // facing level; the quaternion is not renormalised after this.
             this.transform.rotation = Quaternion.LookRotation((this.GetComponent<Rigidbody>().velocity - this.transform.up));
-            roamTiltX = 0;
             roamRotX = this.transform.rotation;
-            roamRotX.x = roamTiltX;
+            roamRotX.x = 0;
             this.transform.rotation = roamRotX;
-            roamTiltZ = 0;
             roamRotZ = this.transform.rotation;
-            roamRotZ.z = roamTiltZ;
+            roamRotZ.z = 0;
             this.transform.rotation = roamRotZ;
             // On reaching a side edge the heading is rerolled with x pointing inward; change then
             // blocks a top, bottom or ground flip for one second.
@@ -195,13 +183,11 @@ public class random2dmoveBuu : MonoBehaviour
             }
             // The clamp keeps the roamer inside the box from minX..maxX and minY..maxY, so it
             // cannot slip past the edge before the new heading takes effect.
-            clampedX = Mathf.Clamp(this.transform.position.x, this.minX, this.maxX);
             clampedPosX = this.transform.position;
-            clampedPosX.x = clampedX;
+            clampedPosX.x = Mathf.Clamp(this.transform.position.x, this.minX, this.maxX);
             this.transform.position = clampedPosX;
-            clampedY = Mathf.Clamp(this.transform.position.y, this.minY, this.maxY);
             clampedPosY = this.transform.position;
-            clampedPosY.y = clampedY;
+            clampedPosY.y = Mathf.Clamp(this.transform.position.y, this.minY, this.maxY);
             this.transform.position = clampedPosY;
         }
         if (!this.chacerStyle && this.controll) {
@@ -219,22 +205,19 @@ public class random2dmoveBuu : MonoBehaviour
                 // so it does not spin while passing over or under them.
                 if (!(this.distX <= 1)) {
                     this.transform.rotation = Quaternion.LookRotation((this.GetComponent<Rigidbody>().velocity - this.transform.up));
-                    chaseTiltX = 0;
                     chaseRotX = this.transform.rotation;
-                    chaseRotX.x = chaseTiltX;
+                    chaseRotX.x = 0;
                     this.transform.rotation = chaseRotX;
-                    chaseTiltZ = 0;
                     chaseRotZ = this.transform.rotation;
-                    chaseRotZ.z = chaseTiltZ;
+                    chaseRotZ.z = 0;
                     this.transform.rotation = chaseRotZ;
                 }
             }
             // atktype 1 is melee: it needs distX under mindist2 and distY at most 2. attack and
             // attack2 are checked together so the two attacks never overlap.
             if (this.atktype == 1 && (!(this.distX >= this.mindist2) && !(this.distY > 2))) {
-                meleeVelY = 0;
                 meleeVel = this.GetComponent<Rigidbody>().velocity;
-                meleeVel.y = meleeVelY;
+                meleeVel.y = 0;
                 this.GetComponent<Rigidbody>().velocity = meleeVel;
                 if (this.attack && !this.attack2) {
                     this.GetComponent<Animation>().Stop("Dash_001");
@@ -246,9 +229,8 @@ public class random2dmoveBuu : MonoBehaviour
             }
             // atktype 2 uses full 2D distance instead of separate axes.
             if (this.atktype == 2 && !(this.dist >= this.mindist2)) {
-                impactVelY = 0;
                 impactVel = this.GetComponent<Rigidbody>().velocity;
-                impactVel.y = impactVelY;
+                impactVel.y = 0;
                 this.GetComponent<Rigidbody>().velocity = impactVel;
                 if (this.attack2 && !this.attack) {
                     this.GetComponent<Animation>().Stop("Dash_001");
@@ -317,7 +299,7 @@ public class random2dmoveBuu : MonoBehaviour
         this.GetComponent<Rigidbody>().velocity = Vector3.zero;
         this.attack = true;
         yield return new WaitForSeconds(0.5F);
-        UnityEngine.GameObject rainatk = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(atk, target1.transform.position, target1.transform.rotation));
+        UnityEngine.GameObject rainatk = UnityEngine.Object.Instantiate(atk, target1.transform.position, target1.transform.rotation);
         // Parenting the hitbox to the enemy makes it follow the enemy during the attack window.
         rainatk.transform.parent = this.gameObject.transform;
         yield return new WaitForSeconds(timtoattack);
