@@ -150,13 +150,11 @@ public class random2dmoveCell : MonoBehaviour {
 			GetComponent<Animation>().CrossFade("Dash_001");
 			transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
 			// Zeroing the x and z quaternion parts keeps only the turn about the y axis.
-			float x = 0;
 			var rot = transform.rotation;
-			rot.x = x;
+			rot.x = 0;
 			transform.rotation = rot;
-			float z = 0;
 			rot = transform.rotation;
-			rot.z = z;
+			rot.z = 0;
 			transform.rotation = rot;
 			
 
@@ -182,14 +180,12 @@ public class random2dmoveCell : MonoBehaviour {
 			}
 			
 			// Clamping holds the enemy inside the box, by default x ±6.1 and y ±4.2.
-			var xx = Mathf.Clamp(transform.position.x, minX, maxX);
 			var pos2 = transform.position;
-			pos2.x = xx;
+			pos2.x = Mathf.Clamp(transform.position.x, minX, maxX);
 			transform.position = pos2;
 			
-			var yy = Mathf.Clamp(transform.position.y, minY, maxY);
 			var pos3 = transform.position;
-			pos3.y = yy;
+			pos3.y = Mathf.Clamp(transform.position.y, minY, maxY);
 			transform.position = pos3;
 			
 		}
@@ -215,13 +211,11 @@ public class random2dmoveCell : MonoBehaviour {
 					
 					 	transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
 						
-					float x = 0;
 					var rot = transform.rotation;
-					rot.x = x;
+					rot.x = 0;
 					transform.rotation = rot;
-					float z = 0;
 					rot = transform.rotation;
-					rot.z = z;
+					rot.z = 0;
 					transform.rotation = rot;
 
 
@@ -234,9 +228,8 @@ public class random2dmoveCell : MonoBehaviour {
 				// must be false, so the two attack routines never overlap from here.
 				if(atktype == 1){
 					if (distX < mindist2 && distY <=2) { 
-						var yaa = 0;
 						var rigidbodys = GetComponent<Rigidbody>().velocity;
-						rigidbodys.y = yaa;
+						rigidbodys.y = 0;
 						this.GetComponent<Rigidbody>().velocity = rigidbodys;
 						if(attack == true){
 							if (attack2 == false) {
@@ -256,9 +249,8 @@ public class random2dmoveCell : MonoBehaviour {
 					if(atktype == 2){
 
 				if(dist < mindist2 ){ 
-					var yz = 0;
 					var rigidbodys3 = GetComponent<Rigidbody>().velocity;
-					rigidbodys3.y = yz;
+					rigidbodys3.y = 0;
 					this.GetComponent<Rigidbody>().velocity = rigidbodys3;
 
 					

@@ -54,7 +54,7 @@ public class random2dmovefreeza : MonoBehaviour {
 		player = GameObject.FindGameObjectWithTag("Player");
 		// One drop is chosen at spawn; an empty Itemobj gives index 0 and makes the drop on death
 		// throw.
-		rand = Random.Range(0, ((System.Array)(Itemobj)).Length);
+		rand = Random.Range(0, Itemobj.Length);
 	}
 
 	public void Update() {
@@ -167,9 +167,9 @@ public class random2dmovefreeza : MonoBehaviour {
 			// The melee attack needs the player horizontally close and within 2 units vertically;
 			// vertical speed is dropped so the enemy lines up.
 			if ((atktype == 1) && !(distX >= mindist2) && !(distY > 2)) {
-				Vector3 v = GetComponent<Rigidbody>().velocity;
-				v.y = 0;
-				GetComponent<Rigidbody>().velocity = v;
+				Vector3 velocity = GetComponent<Rigidbody>().velocity;
+				velocity.y = 0;
+				GetComponent<Rigidbody>().velocity = velocity;
 				if (attack && !attack2) {
 					GetComponent<Animation>().Stop("Dash_001");
 					GetComponent<Rigidbody>().velocity = Vector3.zero;
@@ -180,9 +180,9 @@ public class random2dmovefreeza : MonoBehaviour {
 					StartCoroutine(ataque());
 			}
 			if ((atktype == 2) && !(dist >= mindist2)) {
-				Vector3 v = GetComponent<Rigidbody>().velocity;
-				v.y = 0;
-				GetComponent<Rigidbody>().velocity = v;
+				Vector3 velocity = GetComponent<Rigidbody>().velocity;
+				velocity.y = 0;
+				GetComponent<Rigidbody>().velocity = velocity;
 				if (attack2 && !attack) {
 					GetComponent<Animation>().Stop("Dash_001");
 					GetComponent<Rigidbody>().velocity = Vector3.zero;

@@ -77,8 +77,7 @@ public class random2dmovefreeza1 : MonoBehaviour {
 	}
 	
 	public void Update () {
-		var znew = 0;
-	    transform.position = new Vector3(transform.position.x, transform.position.y, znew);
+	    transform.position = new Vector3(transform.position.x, transform.position.y, 0);
 		// Reread every frame because other enemies also write this shared kill counter.
 		inimigosmortos = PlayerPrefs.GetInt("inimigosmortos");
 	    
@@ -149,13 +148,11 @@ public class random2dmovefreeza1 : MonoBehaviour {
     		// unnormalized.
     		transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
     		
-				var x = 0;
 				Quaternion rotation = transform.rotation;
-			rotation.x = x;
+			rotation.x = 0;
 			transform.rotation = rotation;
-				var z = 0;
 				rotation = transform.rotation;
-			rotation.z = z;
+			rotation.z = 0;
 			transform.rotation = rotation;
     		    	
 	    	// On hitting a side edge a new random heading is drawn with x pointing inward; the
@@ -186,16 +183,14 @@ public class random2dmovefreeza1 : MonoBehaviour {
 			
 			// Limita o X a dois pontos, maximo e minimo
 			
-			var ad = Mathf.Clamp (transform.position.x, minX, maxX);
 			Vector3 position = transform.position;
-			position.x = ad;
+			position.x = Mathf.Clamp (transform.position.x, minX, maxX);
 			transform.position = position;
 			
 			// Limita o Y a dois pontos, maximo e minimo
 			
-			var by = Mathf.Clamp (transform.position.y, minY, maxY);
 			position = transform.position;
-			position.y = by;
+			position.y = Mathf.Clamp (transform.position.y, minY, maxY);
 			transform.position = position;
 	    
 	    }
@@ -221,13 +216,11 @@ public class random2dmovefreeza1 : MonoBehaviour {
 	    		
     		transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
     		
-				var a = 0;
 				Quaternion rotation = transform.rotation;
-			rotation.x = a;
+			rotation.x = 0;
 			transform.rotation = rotation;
-				var b = 0;
 				rotation = transform.rotation;
-			rotation.z = b;
+			rotation.z = 0;
 			transform.rotation = rotation;
     		
 	}
@@ -349,7 +342,7 @@ public class random2dmovefreeza1 : MonoBehaviour {
 	attack = true;
 	yield return new WaitForSeconds(0.5f);
 	// Instanciando uma bomba, foi colocado 0.5 segundo de delay para ele fazer calculos de comparação de raio de ataque
-        GameObject child = Instantiate(atk, target.transform.position, target.transform.rotation) as GameObject;
+        GameObject child = Instantiate(atk, target.transform.position, target.transform.rotation);
 	// Parented so the spawned attack follows the boss; it is placed on the boss, not on target.
 	child.transform.parent = transform;
 	child.transform.position = transform.position;
@@ -369,7 +362,7 @@ public class random2dmovefreeza1 : MonoBehaviour {
 		 GetComponent<Rigidbody>().velocity = Vector3.zero;
 		// Instanciando a bomba de delay 1 (MAX)
 	
-        GameObject child = Instantiate(atkmax, target.transform.position, target.transform.rotation) as GameObject;
+        GameObject child = Instantiate(atkmax, target.transform.position, target.transform.rotation);
 		child.transform.parent = transform;
 	child.transform.position = transform.position; // Fazendo a bomba que o monstro solta ficar no lugar do monstro
 	
