@@ -97,14 +97,12 @@ public class enemy1 : MonoBehaviour
 					// parts.
 					transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody> ().velocity - transform.forward);
 				
-					int xx = 0;
 					Quaternion rotx = transform.rotation;
-					rotx.x = xx;
+					rotx.x = 0;
 					transform.rotation = rotx;
 				
-					int zz = 0;
 					Quaternion rotz = transform.rotation;
-					rotz.z = zz;
+					rotz.z = 0;
 					transform.rotation = rotz;
 			}
 			
@@ -116,14 +114,12 @@ public class enemy1 : MonoBehaviour
 					GetComponent<Rigidbody> ().velocity = new Vector3 (-speed,0,0);
 					transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody> ().velocity - transform.forward);
 				
-					int xx = 0;
 					Quaternion rotx = transform.rotation;
-					rotx.x = xx;
+					rotx.x = 0;
 					transform.rotation = rotx;
 				
-					int zz = 0;
 					Quaternion rotz = transform.rotation;
-					rotz.z = zz;
+					rotz.z = 0;
 					transform.rotation = rotz;
 			}
 			

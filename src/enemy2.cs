@@ -111,14 +111,12 @@ public class enemy2 : MonoBehaviour
 					// The look rotation is flattened to yaw by zeroing its x and z components.
 					transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody> ().velocity - transform.forward);
 				
-					int xx = 0;
 					Quaternion rotx = transform.rotation;
-					rotx.x = xx;
+					rotx.x = 0;
 					transform.rotation = rotx;
 				
-					int zz = 0;
 					Quaternion rotz = transform.rotation;
-					rotz.z = zz;
+					rotz.z = 0;
 					transform.rotation = rotz;
 			}
 			
@@ -130,14 +128,12 @@ public class enemy2 : MonoBehaviour
 					GetComponent<Rigidbody> ().velocity = new Vector3 (-speed,0,0);
 					transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody> ().velocity - transform.forward);
 				
-					int xx = 0;
 					Quaternion rotx = transform.rotation;
-					rotx.x = xx;
+					rotx.x = 0;
 					transform.rotation = rotx;
 				
-					int zz = 0;
 					Quaternion rotz = transform.rotation;
-					rotz.z = zz;
+					rotz.z = 0;
 					transform.rotation = rotz;
 			}
 			

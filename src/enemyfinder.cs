@@ -125,14 +125,12 @@ public class enemyfinder : MonoBehaviour
 			   		{
 						transform.rotation = Quaternion.LookRotation (GetComponent<Rigidbody> ().velocity - transform.up);
 
-						int xx = 0;
 						Quaternion rotx = transform.rotation;
-						rotx.x = xx;
+						rotx.x = 0;
 						transform.rotation = rotx;
 
-						int zz = 0;
 						Quaternion rotz = transform.rotation;
-						rotz.z = zz;
+						rotz.z = 0;
 						transform.rotation = rotz;
 				}
 				}
