@@ -40,9 +40,9 @@ public class enemyfinder2 : MonoBehaviour {
 		
 		// Pins the enemy to the z = 0 plane each frame, so physics never pushes it off the play
 		// plane.
-		Vector3 p = transform.position;
-		p.z = 0;
-		transform.position = p;
+		Vector3 position = transform.position;
+		position.z = 0;
+		transform.position = position;
 		// Reread every frame, so kills by other enemies are counted before this one adds its own.
 		inimigosmortos = PlayerPrefs.GetInt("inimigosmortos");
 		
@@ -87,21 +87,21 @@ public class enemyfinder2 : MonoBehaviour {
 				// Looks along the velocity and then zeroes the x and z parts of the quaternion, so
 				// the enemy only turns about its vertical axis.
 				transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
-				Quaternion r = transform.rotation;
-				r.x = 0;
-				transform.rotation = r;
-				r = transform.rotation;
-				r.z = 0;
-				transform.rotation = r;
+				Quaternion rotation = transform.rotation;
+				rotation.x = 0;
+				transform.rotation = rotation;
+				rotation = transform.rotation;
+				rotation.z = 0;
+				transform.rotation = rotation;
 			}
 			
 		}
 		// Only y velocity is cleared here, so horizontal drift carries on until ataque sets
 		// velocity to zero.
 		if(dist< mindist ){
-			Vector3 v = GetComponent<Rigidbody>().velocity;
-			v.y = 0;
-			GetComponent<Rigidbody>().velocity = v;
+			Vector3 velocity = GetComponent<Rigidbody>().velocity;
+			velocity.y = 0;
+			GetComponent<Rigidbody>().velocity = velocity;
 			if(attack == true){
 				GetComponent<Animation>().CrossFade("Dash_005");
 			}
