@@ -155,17 +155,15 @@ public class RaditzBoss : MonoBehaviour {
 			if(distX>1)
 			{
 				transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
-				var ang = 0; 
-				var poc008 = transform.rotation;
+				var rotX = transform.rotation;
 				// Zeroing the quaternion x and z without renormalising keeps the rotation close to
 				// upright only for small tilts.
-				poc008.x = ang; 
-				transform.rotation= poc008; 
+				rotX.x = 0; 
+				transform.rotation= rotX; 
 				
-				var ang2 = 0; 
-				var poc009 = transform.rotation;
-				poc009.z = ang2; 
-				transform.rotation= poc009; 
+				var rotZ = transform.rotation;
+				rotZ.z = 0; 
+				transform.rotation= rotZ; 
 			}
 			
 			}
@@ -174,10 +172,9 @@ public class RaditzBoss : MonoBehaviour {
 			// Attack 1 triggers from up to five times mindist, attack 2 only within mindist.
 			if(atktype==1 && dist<mindist*5)
 			{
-				var vicaaai = 0; 
-				var velcs = GetComponent<Rigidbody>().velocity;
-				velcs.y = vicaaai; 
-				GetComponent<Rigidbody>().velocity = velcs;
+				var velocity = GetComponent<Rigidbody>().velocity;
+				velocity.y = 0; 
+				GetComponent<Rigidbody>().velocity = velocity;
 			 
 				if(attack==true)
 				{
@@ -196,10 +193,9 @@ public class RaditzBoss : MonoBehaviour {
 			if(atktype==2 && dist<mindist)
 			{
 				
-				var vi98cadcaaai = 0; 
-				var vel5cscds= GetComponent<Rigidbody>().velocity;
-				vel5cscds.y = vi98cadcaaai; 
-				GetComponent<Rigidbody>().velocity = vel5cscds;
+				var velocity= GetComponent<Rigidbody>().velocity;
+				velocity.y = 0; 
+				GetComponent<Rigidbody>().velocity = velocity;
 				
 				if(attack==true)
 				{

@@ -108,15 +108,13 @@ public class RaditzBoss1 : MonoBehaviour {
 			if(distX>1)
 			{
 				transform.rotation = Quaternion.LookRotation(GetComponent<Rigidbody>().velocity - transform.up);
-				var ang = 0; 
-				var poc008 = transform.rotation;
-				poc008.x = ang; 
-				transform.rotation= poc008; 
+				var rotX = transform.rotation;
+				rotX.x = 0; 
+				transform.rotation= rotX; 
 				
-				var ang2 = 0; 
-				var poc009 = transform.rotation;
-				poc009.z = ang2; 
-				transform.rotation= poc009; 
+				var rotZ = transform.rotation;
+				rotZ.z = 0; 
+				transform.rotation= rotZ; 
 			}
 			
 			}
@@ -126,10 +124,9 @@ public class RaditzBoss1 : MonoBehaviour {
 			// attacking.
 			if(dist<mindist)
 			{
-				var vicaaai = 0; 
-				var velcs = GetComponent<Rigidbody>().velocity;
-				velcs.y = vicaaai; 
-				GetComponent<Rigidbody>().velocity = velcs;
+				var velocity = GetComponent<Rigidbody>().velocity;
+				velocity.y = 0; 
+				GetComponent<Rigidbody>().velocity = velocity;
 			 
 				if(attack==true)
 				{

@@ -18,10 +18,9 @@ public class defence : MonoBehaviour {
 
 		if (coli.gameObject.tag == "PlayerAtk") {
 
-			var valor = - coli.transform.rotation.y;
-			Quaternion gingle = coli.transform.rotation;
-			gingle.y = valor;
-			coli.transform.rotation = gingle;
+			Quaternion rotation = coli.transform.rotation;
+			rotation.y = - coli.transform.rotation.y;
+			coli.transform.rotation = rotation;
 
 			coli.GetComponent<Rigidbody> ().velocity = coli.transform.forward * 25;
 			coli.gameObject.tag = "EnemyAtk";
