@@ -33,7 +33,7 @@ public class MagicPot : MonoBehaviour {
 	
 	public void destroy() {
 	GameObject balll = Instantiate(
-    objctsspawn[rand], transform.position, transform.rotation) as GameObject;
+    objctsspawn[rand], transform.position, transform.rotation);
 			// The spawned item is launched upward at 7 units per second and needs a Rigidbody.
 			balll.gameObject.GetComponent<Rigidbody>().velocity = new Vector3 (0, 7, 0);
 			Instantiate(effect, transform.position, transform.rotation);

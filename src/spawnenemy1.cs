@@ -70,7 +70,7 @@ public class spawnenemy1 : UnityEngine.MonoBehaviour
 		int a = 0;
 		// After this loop a equals enemies.Length, so Spawnbool is set only when at least one
 		// enemy exists.
-		while (a < ((System.Array)enemies).Length)
+		while (a < enemies.Length)
 		{
 			ac = a + 1;
 			if (a == 0)
@@ -85,10 +85,10 @@ public class spawnenemy1 : UnityEngine.MonoBehaviour
 		{
 			StartCoroutine(Spawn());
 			Spawnbool = false;
-			UnityEngine.Debug.Log((object)"IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
+			UnityEngine.Debug.Log("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
 		}
 		int b = 0;
-		while (b < ((System.Array)enemies).Length)
+		while (b < enemies.Length)
 		{
 			ac2 = b + 1;
 			// After this loop b equals enemies.Length; the check below fires when live enemies are
@@ -105,7 +105,7 @@ public class spawnenemy1 : UnityEngine.MonoBehaviour
 			Spawn2();
 			enemies = UnityEngine.GameObject.FindGameObjectsWithTag("Enemy");
 			Spawnbool2 = false;
-			UnityEngine.Debug.Log((object)"IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
+			UnityEngine.Debug.Log("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
 		}
 	}
 
@@ -119,24 +119,24 @@ public class spawnenemy1 : UnityEngine.MonoBehaviour
 		for (int a = 0; a < amountEnemies; a++)
 		{
 			yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(yieldTimeMin, yieldTimeMax));
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)spawnPoints))];
+			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
 			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
 		}
 	}
 
 	public virtual void Spawn2()
 	{
-		UnityEngine.Debug.Log((object)"AA12");
+		UnityEngine.Debug.Log("AA12");
 		Spawnbool = false;
 		// With amountEnemies 20 and aai 3 this creates 17 enemies in a single frame; aai at or
 		// above amountEnemies spawns none.
 		for (int a = 0; a < amountEnemies - aai; a++)
 		{
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)spawnPoints))];
+			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
 			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
-			UnityEngine.Debug.Log((object)"AA1");
+			UnityEngine.Debug.Log("AA1");
 		}
 	}
 

@@ -69,7 +69,7 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 	{
 		var flag = true;
 		int a = 0;
-		while (a < ((System.Array)enemies).Length)
+		while (a < enemies.Length)
 		{
 			ac = a + 1;
 			if (a == 0)
@@ -82,10 +82,10 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 		{
 			StartCoroutine(Spawn());
 			Spawnbool = false;
-			UnityEngine.Debug.Log((object)"IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
+			UnityEngine.Debug.Log("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
 		}
 		int b = 0;
-		while (b < ((System.Array)enemies).Length)
+		while (b < enemies.Length)
 		{
 			ac2 = b + 1;
 			// The wave triggers when live enemies are at most aai, including zero.
@@ -101,7 +101,7 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 			Spawn2();
 			enemies = UnityEngine.GameObject.FindGameObjectsWithTag("Enemy");
 			Spawnbool2 = false;
-			UnityEngine.Debug.Log((object)"IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
+			UnityEngine.Debug.Log("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
 			Waveaction();
 		}
 	}
@@ -112,23 +112,23 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 		for (int a = 0; a < amountEnemies; a++)
 		{
 			yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(yieldTimeMin, yieldTimeMax));
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)spawnPoints))];
+			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
 			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
 		}
 	}
 
 	public virtual void Spawn2()
 	{
-		UnityEngine.Debug.Log((object)"AA12");
+		UnityEngine.Debug.Log("AA12");
 		Spawnbool = false;
 		// Fills up to amountEnemies minus aai at once; with 20 and 5, 15 enemies appear.
 		for (int a = 0; a < amountEnemies - aai; a++)
 		{
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)spawnPoints))];
+			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
 			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
-			UnityEngine.Debug.Log((object)"AA1");
+			UnityEngine.Debug.Log("AA1");
 		}
 	}
 

@@ -93,8 +93,8 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		var flag = true;
-		numerodeinimigos = UnityScript.Lang.Extensions.get_length((System.Array)enemyPrefabs);
-		numerodebosses = UnityScript.Lang.Extensions.get_length((System.Array)boss);
+		numerodeinimigos = UnityScript.Lang.Extensions.get_length(enemyPrefabs);
+		numerodebosses = UnityScript.Lang.Extensions.get_length(boss);
 		// Clamps the unlocked counts to the array lengths so the Random.Range upper bound never
 		// passes the last prefab.
 		if (spawninwaveinimigos > numerodeinimigos)
@@ -106,7 +106,7 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 			spawninwavebosses = numerodebosses;
 		}
 		int a = 0;
-		while (a < ((System.Array)enemies).Length)
+		while (a < enemies.Length)
 		{
 			ac2 = a + 1;
 			if (a <= aai)
@@ -121,7 +121,7 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 		{
 			StartCoroutine(Spawn2());
 			Spawnbool2 = false;
-			UnityEngine.Debug.Log((object)"IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
+			UnityEngine.Debug.Log("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
 			// Waveaction waits 4 seconds, so the wave number rises while the next Spawn2 is still
 			// in its 5 second delay.
 			StartCoroutine(Waveaction());
@@ -138,7 +138,7 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 			// Random.Range with ints excludes the maximum; a spawninwaveinimigos of 0 always picks
 			// index 0.
 			var b = enemyPrefabs[UnityEngine.Random.Range(0, spawninwaveinimigos)];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)spawnPoints))];
+			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
 			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
 		}
 	}
@@ -146,7 +146,7 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator Spawn2()
 	{
 		spawnfunc = false;
-		UnityEngine.Debug.Log((object)"AA12");
+		UnityEngine.Debug.Log("AA12");
 		Spawnbool = false;
 		yield return new UnityEngine.WaitForSeconds(5);
 		for (int a = 0; a < amountEnemies - aai; a++)
@@ -154,9 +154,9 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 			// Only the first spawninwaveinimigos prefabs can spawn; this count grows by one every
 			// fourth wave.
 			var b = enemyPrefabs[UnityEngine.Random.Range(0, spawninwaveinimigos)];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)spawnPoints))];
+			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
 			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
-			UnityEngine.Debug.Log((object)"AA1");
+			UnityEngine.Debug.Log("AA1");
 		}
 		// wavenewenemy rises by one per Waveaction, so this is true on the Spawn2 that follows the
 		// fourth increase.

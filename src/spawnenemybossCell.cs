@@ -88,7 +88,7 @@ public class spawnenemybossCell : UnityEngine.MonoBehaviour
 		if (waves + 1 <= maxwaves)
 		{
 			int a = 0;
-			while (a < ((System.Array)enemies).Length)
+			while (a < enemies.Length)
 			{
 				ac2 = a + 1;
 				if (a <= aai)
@@ -101,7 +101,7 @@ public class spawnenemybossCell : UnityEngine.MonoBehaviour
 			{
 				StartCoroutine(Spawn2());
 				Spawnbool2 = false;
-				UnityEngine.Debug.Log((object)"IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
+				UnityEngine.Debug.Log("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
 				StartCoroutine(Waveaction());
 				CompleteWave();
 			}
@@ -114,8 +114,8 @@ public class spawnenemybossCell : UnityEngine.MonoBehaviour
 		for (int a = 0; a < amountEnemies; a++)
 		{
 			yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(yieldTimeMin, yieldTimeMax));
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)spawnPoints))];
+			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
 			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
 		}
 	}
@@ -123,21 +123,21 @@ public class spawnenemybossCell : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator Spawn2()
 	{
 		spawnfunc = false;
-		UnityEngine.Debug.Log((object)"AA12");
+		UnityEngine.Debug.Log("AA12");
 		Spawnbool = false;
 		yield return new UnityEngine.WaitForSeconds(5);
 		for (int a = 0; a < amountEnemies - aai; a++)
 		{
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)spawnPoints))];
+			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
 			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
-			UnityEngine.Debug.Log((object)"AA1");
+			UnityEngine.Debug.Log("AA1");
 		}
 		if (waves == wavestoboss[0])
 		{
 			// Spawns the first boss.Length - 1 - aai bosses, each at the targetboss with the same
 			// index; with 3 bosses and aai 0 that is bosses 0 and 1.
-			for (int d = 0; d < UnityScript.Lang.Extensions.get_length((System.Array)boss) - 1 - aai; d++)
+			for (int d = 0; d < UnityScript.Lang.Extensions.get_length(boss) - 1 - aai; d++)
 			{
 				UnityEngine.Object.Instantiate(boss[d], targetboss[d].transform.position, targetboss[d].transform.rotation);
 			}

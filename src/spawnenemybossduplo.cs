@@ -98,7 +98,7 @@ public class spawnenemybossduplo : MonoBehaviour
             int num = 0;
             // When enemies is empty the loop does not run and num stays 0, which passes the num <=
             // aai check for the next wave.
-            while (num < ((Array)this.enemies).Length)
+            while (num < this.enemies.Length)
             {
                 this.ac2 = num + 1;
                 if (num <= this.aai)
@@ -143,7 +143,7 @@ public class spawnenemybossduplo : MonoBehaviour
         this.spawnfunc = false;
         Debug.Log("AA12");
         this.Spawnbool = false;
-        yield return new WaitForSeconds((float)5);
+        yield return new WaitForSeconds(5);
         int i;
         // Spawns amountEnemies - aai enemies; with the default 20 and aai 2 that is 18.
         for (i = 0; i < this.amountEnemies - this.aai; i++)
@@ -172,7 +172,7 @@ public class spawnenemybossduplo : MonoBehaviour
 
     public IEnumerator Waveaction()
     {
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         this.waveobj.GetComponent<Waves>().move = true;
         this.waves++;
         PlayerPrefs.SetInt("Wave", this.waves);
