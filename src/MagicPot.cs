@@ -17,8 +17,7 @@ public class MagicPot : MonoBehaviour {
 	}
 
 	public void Update () {
-		var znew = 0;
-	    transform.position = new Vector3(transform.position.x, transform.position.y, znew);
+	    transform.position = new Vector3(transform.position.x, transform.position.y, 0);
 	
 		// Any of the three attack tags costs 1 life; at 0 the pot breaks.
 		if (vida < 0) vida = 0;

@@ -48,7 +48,6 @@ public class SpawnMagicPot : MonoBehaviour {
 	}
 	
 	public void Update() {
-		var bbb = true;
 		var i = 0;
 		for(; i<enemies.Length; i++) {
 			
@@ -57,7 +56,7 @@ public class SpawnMagicPot : MonoBehaviour {
 			if (i == 0) Spawnbool = true;
 		}
 		// After the loop i equals the count, so this clears Spawnbool only when no enemies remain.
-		if (Spawnbool == bbb) if (i == 0) {
+		if (Spawnbool == true) if (i == 0) {
 		Spawnbool = false;
 		Debug.Log("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
 		}
@@ -70,7 +69,7 @@ public class SpawnMagicPot : MonoBehaviour {
 		}
 		
 		// Spawnbool2 clears whenever the count is at or below aai.
-		if (Spawnbool2 == bbb) if (ii <= aai) Spawnbool2 = false;
+		if (Spawnbool2 == true) if (ii <= aai) Spawnbool2 = false;
 	}
 	
 	public IEnumerator Spawn () { // Função para spawnar

@@ -62,8 +62,6 @@ public class spawnenemy : MonoBehaviour {
 
 	void Update () {
 
-		bool deu = true;
-
 		// No new wave starts once the next one would go past maxwaves.
 		if(waves + 1 <= maxwaves){
 		int i = 0;
@@ -76,7 +74,7 @@ public class spawnenemy : MonoBehaviour {
 		if(spawnfunc == true){
 		// A new wave starts only after Spawn2 has finished (spawnfunc is true) and the live enemy
 		// count is at most aai.
-		if(Spawnbool2 == deu && i <= aai){
+		if(Spawnbool2 == true && i <= aai){
 
 			StartCoroutine(Spawn2());
 				Spawnbool2 = false;

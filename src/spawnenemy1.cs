@@ -66,7 +66,6 @@ public class spawnenemy1 : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		var flag = true;
 		int a = 0;
 		// After this loop a equals enemies.Length, so Spawnbool is set only when at least one
 		// enemy exists.
@@ -81,7 +80,7 @@ public class spawnenemy1 : UnityEngine.MonoBehaviour
 		}
 		// Needs Spawnbool set from an earlier frame with enemies and a count of zero now, so Spawn
 		// runs only after the field empties.
-		if (Spawnbool == flag && a == 0)
+		if (Spawnbool == true && a == 0)
 		{
 			StartCoroutine(Spawn());
 			Spawnbool = false;
@@ -100,7 +99,7 @@ public class spawnenemy1 : UnityEngine.MonoBehaviour
 			}
 			b++;
 		}
-		if (Spawnbool2 == flag && b <= aai)
+		if (Spawnbool2 == true && b <= aai)
 		{
 			Spawn2();
 			enemies = UnityEngine.GameObject.FindGameObjectsWithTag("Enemy");

@@ -67,7 +67,6 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		var flag = true;
 		int a = 0;
 		while (a < enemies.Length)
 		{
@@ -78,7 +77,7 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 			}
 			a++;
 		}
-		if (Spawnbool == flag && a == 0)
+		if (Spawnbool == true && a == 0)
 		{
 			StartCoroutine(Spawn());
 			Spawnbool = false;
@@ -96,7 +95,7 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 			b++;
 		}
 		// Spawn2, the banner flag and the wave count all happen in the same frame as the trigger.
-		if (Spawnbool2 == flag && b <= aai)
+		if (Spawnbool2 == true && b <= aai)
 		{
 			Spawn2();
 			enemies = UnityEngine.GameObject.FindGameObjectsWithTag("Enemy");

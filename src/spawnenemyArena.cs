@@ -92,7 +92,6 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		var flag = true;
 		numerodeinimigos = UnityScript.Lang.Extensions.get_length(enemyPrefabs);
 		numerodebosses = UnityScript.Lang.Extensions.get_length(boss);
 		// Clamps the unlocked counts to the array lengths so the Random.Range upper bound never
@@ -117,7 +116,7 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 		}
 		// spawnfunc stays false while a Spawn2 is waiting, so a low count during the 5 second
 		// delay cannot start a second wave.
-		if (spawnfunc && Spawnbool2 == flag && a <= aai)
+		if (spawnfunc && Spawnbool2 == true && a <= aai)
 		{
 			StartCoroutine(Spawn2());
 			Spawnbool2 = false;

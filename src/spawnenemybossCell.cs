@@ -82,7 +82,6 @@ public class spawnenemybossCell : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		var flag = true;
 		// Stops starting waves once the next wave would pass maxwaves; with maxwaves 10 the last
 		// one is started while waves is 9.
 		if (waves + 1 <= maxwaves)
@@ -97,7 +96,7 @@ public class spawnenemybossCell : UnityEngine.MonoBehaviour
 				}
 				a++;
 			}
-			if (spawnfunc && Spawnbool2 == flag && a <= aai)
+			if (spawnfunc && Spawnbool2 == true && a <= aai)
 			{
 				StartCoroutine(Spawn2());
 				Spawnbool2 = false;
