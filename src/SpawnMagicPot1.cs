@@ -76,17 +76,17 @@ public class SpawnMagicPot1 : MonoBehaviour {
 		}
 		
 		
-		int aaa=0;
-		for(;aaa<enemies.Length;aaa++)
+		int count=0;
+		for(;count<enemies.Length;count++)
 		{
-			ac2=aaa+1; 
-			if(aaa<=aai)
+			ac2=count+1; 
+			if(count<=aai)
 				
 			{
 				Spawnbool2=true; 
 			}
 		}
-		if(Spawnbool2==true && aaa<=aai)
+		if(Spawnbool2==true && count<=aai)
 		{
 			
 			Spawn2();

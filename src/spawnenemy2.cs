@@ -111,9 +111,9 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 		for (int a = 0; a < amountEnemies; a++)
 		{
 			yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(yieldTimeMin, yieldTimeMax));
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
-			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
+			var enemyPrefab = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var spawnPoint = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
+			UnityEngine.Object.Instantiate(enemyPrefab, spawnPoint.position, Mira.rotation);
 		}
 	}
 
@@ -124,9 +124,9 @@ public class spawnenemy2 : UnityEngine.MonoBehaviour
 		// Fills up to amountEnemies minus aai at once; with 20 and 5, 15 enemies appear.
 		for (int a = 0; a < amountEnemies - aai; a++)
 		{
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
-			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
+			var enemyPrefab = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var spawnPoint = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
+			UnityEngine.Object.Instantiate(enemyPrefab, spawnPoint.position, Mira.rotation);
 			UnityEngine.Debug.Log("AA1");
 		}
 	}

@@ -136,9 +136,9 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 			yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(yieldTimeMin, yieldTimeMax));
 			// Random.Range with ints excludes the maximum; a spawninwaveinimigos of 0 always picks
 			// index 0.
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, spawninwaveinimigos)];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
-			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
+			var enemyPrefab = enemyPrefabs[UnityEngine.Random.Range(0, spawninwaveinimigos)];
+			var spawnPoint = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
+			UnityEngine.Object.Instantiate(enemyPrefab, spawnPoint.position, Mira.rotation);
 		}
 	}
 
@@ -152,9 +152,9 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 		{
 			// Only the first spawninwaveinimigos prefabs can spawn; this count grows by one every
 			// fourth wave.
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, spawninwaveinimigos)];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
-			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
+			var enemyPrefab = enemyPrefabs[UnityEngine.Random.Range(0, spawninwaveinimigos)];
+			var spawnPoint = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
+			UnityEngine.Object.Instantiate(enemyPrefab, spawnPoint.position, Mira.rotation);
 			UnityEngine.Debug.Log("AA1");
 		}
 		// wavenewenemy rises by one per Waveaction, so this is true on the Spawn2 that follows the
@@ -163,8 +163,8 @@ public class spawnenemyArena : UnityEngine.MonoBehaviour
 		{
 			// Picks from the unlocked bosses only; Update clamps both counts again on the next
 			// frame.
-			var d = boss[UnityEngine.Random.Range(0, spawninwavebosses)];
-			UnityEngine.Object.Instantiate(d, targetboss.transform.position, targetboss.transform.rotation);
+			var bossPrefab = boss[UnityEngine.Random.Range(0, spawninwavebosses)];
+			UnityEngine.Object.Instantiate(bossPrefab, targetboss.transform.position, targetboss.transform.rotation);
 			spawninwaveinimigos = spawninwaveinimigos + 1;
 			spawninwavebosses = spawninwavebosses + 1;
 			wavenewenemy = 0;

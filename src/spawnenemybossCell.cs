@@ -113,9 +113,9 @@ public class spawnenemybossCell : UnityEngine.MonoBehaviour
 		for (int a = 0; a < amountEnemies; a++)
 		{
 			yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(yieldTimeMin, yieldTimeMax));
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
-			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
+			var enemyPrefab = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var spawnPoint = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
+			UnityEngine.Object.Instantiate(enemyPrefab, spawnPoint.position, Mira.rotation);
 		}
 	}
 
@@ -127,9 +127,9 @@ public class spawnenemybossCell : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds(5);
 		for (int a = 0; a < amountEnemies - aai; a++)
 		{
-			var b = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
-			var c = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
-			UnityEngine.Object.Instantiate(b, c.position, Mira.rotation);
+			var enemyPrefab = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
+			var spawnPoint = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
+			UnityEngine.Object.Instantiate(enemyPrefab, spawnPoint.position, Mira.rotation);
 			UnityEngine.Debug.Log("AA1");
 		}
 		if (waves == wavestoboss[0])

@@ -72,11 +72,11 @@ public class spawnenemybossduplo : MonoBehaviour
     {
         // Expects scene objects named SpawnPoint0 to SpawnPoint7; spawnPoints must hold at least 8
         // slots, and a missing object makes .transform throw.
-        int num = 0;
-        while (num < 8)
+        int i = 0;
+        while (i < 8)
         {
-            this.spawnPoints[num] = GameObject.Find(RuntimeServices.op_Addition("SpawnPoint", num)).transform;
-            num++;
+            this.spawnPoints[i] = GameObject.Find(RuntimeServices.op_Addition("SpawnPoint", i)).transform;
+            i++;
         }
 
         // Resets the shared kill counter that random2dmoveAndroid increments on each death.
@@ -95,23 +95,23 @@ public class spawnenemybossduplo : MonoBehaviour
     {
         if (this.waves + 1 <= this.maxwaves)
         {
-            int num = 0;
-            // When enemies is empty the loop does not run and num stays 0, which passes the num <=
+            int count = 0;
+            // When enemies is empty the loop does not run and count stays 0, which passes the count <=
             // aai check for the next wave.
-            while (num < this.enemies.Length)
+            while (count < this.enemies.Length)
             {
-                this.ac2 = num + 1;
-                if (num <= this.aai)
+                this.ac2 = count + 1;
+                if (count <= this.aai)
                 {
                     this.Spawnbool2 = true;
                 }
 
-                num++;
+                count++;
             }
 
-            // After the loop, num equals the live enemy count, so a new wave starts only once at
+            // After the loop, count equals the live enemy count, so a new wave starts only once at
             // most aai enemies remain and the previous Spawn2 has finished (spawnfunc).
-            if (this.spawnfunc && this.Spawnbool2 && num <= this.aai)
+            if (this.spawnfunc && this.Spawnbool2 && count <= this.aai)
             {
                 // spawnfunc is cleared at the start of Spawn2, so this branch cannot fire again
                 // until that coroutine completes.
