@@ -40,7 +40,7 @@ public float tim;
 
 
 			yield return new WaitForSeconds (tim);
-			GameObject kb = (GameObject)Instantiate (Kiblast,target[i].transform.position , target[i].transform.rotation);
+			GameObject kb = Instantiate (Kiblast,target[i].transform.position , target[i].transform.rotation);
 			kb.GetComponent<Rigidbody> ().velocity = target[i].transform.forward * kiblastvelocity;
 
 			i++;

@@ -29,7 +29,7 @@ public class EnergiBallsLaucher2 : MonoBehaviour {
 		var i = 0;
 		while (i < max) {
 	yield return new WaitForSeconds(tim);
-	GameObject kb = Instantiate(Kiblast[i], target[i].transform.position, target[i].transform.rotation) as GameObject;	
+	GameObject kb = Instantiate(Kiblast[i], target[i].transform.position, target[i].transform.rotation);	
 		
 		kb.GetComponent<Rigidbody>().velocity = target[i].transform.forward * kiblastvelocity;
 		

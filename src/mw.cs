@@ -32,7 +32,7 @@ public class mw : MonoBehaviour
     public IEnumerator Start()
     {
         this.StartCoroutine(this.Laucher());
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
         this.StartCoroutine(this.AssaultRain());
     }
 
