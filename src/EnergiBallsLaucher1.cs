@@ -29,7 +29,7 @@ public class EnergiBallsLaucher1 : MonoBehaviour {
 		var i = 0;
 		while (i < max) {
 	yield return new WaitForSeconds(tim);
-	GameObject kb = Instantiate(Kiblast[i], target[i].transform.position, target[i].transform.rotation) as GameObject;	
+	Instantiate(Kiblast[i], target[i].transform.position, target[i].transform.rotation);	
      	i += 1;
      	}
 	}

@@ -19,7 +19,7 @@ public class EnergiBallsLaucher3 : MonoBehaviour {
 			yield return new WaitForSeconds(tim);
 			// Each shot spawns at the next target's position and rotation, so max must not exceed
 			// the length of target or indexing throws.
-			GameObject kb = ((GameObject)(Instantiate(Kiblast[0], target[i].transform.position, target[i].transform.rotation)));
+			Instantiate(Kiblast[0], target[i].transform.position, target[i].transform.rotation);
 			i++;
 		}
 	}
