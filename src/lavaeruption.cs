@@ -32,30 +32,26 @@ public class lavaeruption : MonoBehaviour {
 		
 		// Grows y at speed per second and clamps it at 1, so a full rise takes 1/speed seconds.
 		if(ativo == true){
-			var yScl = transform.localScale.y + Time.deltaTime * speed;
 			Vector3 scl2 = transform.localScale;
-			scl2.y = yScl;
+			scl2.y = transform.localScale.y + Time.deltaTime * speed;
 			transform.localScale = scl2;
 			
 			if(transform.localScale.y > 1){
-				yScl = 1;
 				Vector3 scl = transform.localScale;
-				scl.y = yScl;
+				scl.y = 1;
 				
 				transform.localScale = scl;
 			}
 		}
 		// Shrinks y and clamps it at 0, matching the zero scale set in Start.
 		if(ativo == false){
-			var yScla = transform.localScale.y - Time.deltaTime * speed;
 			Vector3 scl3 = transform.localScale;
-			scl3.y = yScla;
+			scl3.y = transform.localScale.y - Time.deltaTime * speed;
 			transform.localScale = scl3;
 			
 			if(transform.localScale.y < 0){
-				yScla = 0;
 				Vector3 scl = transform.localScale;
-				scl.y = yScla;
+				scl.y = 0;
 				
 				
 				transform.localScale = scl;

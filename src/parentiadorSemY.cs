@@ -17,41 +17,32 @@ public class ParentiadorSemY : MonoBehaviour {
 			// Each axis is copied separately because Transform.position returns a copy that must
 			// be written back. The end result is that this object follows the target's x and z
 			// every frame and keeps its own y.
-			float pos;
-			pos = target.transform.position.x;
 			Vector3 newPos1 = this.gameObject.transform.position;
-			newPos1.x = pos;
+			newPos1.x = target.transform.position.x;
 			this.gameObject.transform.position = newPos1;
 			
-			pos = target.transform.position.z;
 			Vector3 newPos2 = this.gameObject.transform.position;
-			newPos2.z = pos;
+			newPos2.z = target.transform.position.z;
 			this.gameObject.transform.position = newPos2;
 			
 						
 			if (rot1 == true){
-				float rot;
 				// This copies a raw quaternion component, not an Euler angle. The other components
 				// keep this object's own values.
-				rot = target.transform.rotation.x;
 				Quaternion rottest = this.gameObject.transform.rotation;
-				rottest.x = rot;
+				rottest.x = target.transform.rotation.x;
 				this.gameObject.transform.rotation = rottest;
 			}
 			
 			if (rot11 == true){
-				float rot;
-				rot = target.transform.rotation.y;
 				Quaternion rottest = this.gameObject.transform.rotation;
-				rottest.y = rot;
+				rottest.y = target.transform.rotation.y;
 				this.gameObject.transform.rotation = rottest;
 			}
 			
 			if (rot111 == true){
-				float rot;
-				rot = target.transform.rotation.z;
 				Quaternion rottest = this.gameObject.transform.rotation;
-				rottest.z = rot;
+				rottest.z = target.transform.rotation.z;
 				this.gameObject.transform.rotation = rottest;
 			}
 			
