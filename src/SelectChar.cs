@@ -111,8 +111,7 @@ public class SelectChar : UnityEngine.MonoBehaviour
 		{
 			UnityEngine.PlayerPrefs.SetInt("PlayerSelecionado", this.PlayerSelecionado);
 		}
-		UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate(this.Players[selec], this.target.transform.position, this.transform.rotation);
-		this.obj = gameObject;
+		this.obj = UnityEngine.Object.Instantiate(this.Players[selec], this.target.transform.position, this.transform.rotation);
 		for (int num = 1; num < this.PlayerAberto.Length; num++)
 		{
 			if (this.PlayerSelecionado == num)

@@ -12,7 +12,6 @@ public class releasebooton : MonoBehaviour
 
     public void release()
     {
-        bool flag = true;
         // Each call flips the pressed state and fires the matching Animator trigger, so calls
         // alternate between Pressed and Normal.
         this.apertado = !this.apertado;
@@ -20,7 +19,7 @@ public class releasebooton : MonoBehaviour
         {
             this.gameObject.GetComponent<Animator>().SetTrigger("Normal");
         }
-        if (this.apertado == flag)
+        if (this.apertado)
         {
             this.gameObject.GetComponent<Animator>().SetTrigger("Pressed");
         }
