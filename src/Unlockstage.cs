@@ -31,52 +31,52 @@ public class Unlockstage : MonoBehaviour
         // counts unlock it.
         if (this.chapters[1] >= this.valuetocomplete[1])
         {
-            (this.chaptersobj[2].GetComponent<Button>() as Selectable).interactable = true;
+            this.chaptersobj[2].GetComponent<Button>().interactable = true;
             this.texttounlock[2].text = " ";
         }
         else
         {
-            (this.chaptersobj[2].GetComponent<Button>() as Selectable).interactable = false;
+            this.chaptersobj[2].GetComponent<Button>().interactable = false;
         }
 
         if (this.chapters[2] >= this.valuetocomplete[2])
         {
-            (this.chaptersobj[3].GetComponent<Button>() as Selectable).interactable = true;
+            this.chaptersobj[3].GetComponent<Button>().interactable = true;
             this.texttounlock[3].text = " ";
         }
         else
         {
-            (this.chaptersobj[3].GetComponent<Button>() as Selectable).interactable = false;
+            this.chaptersobj[3].GetComponent<Button>().interactable = false;
         }
 
         if (this.chapters[3] >= this.valuetocomplete[3])
         {
-            (this.chaptersobj[4].GetComponent<Button>() as Selectable).interactable = true;
+            this.chaptersobj[4].GetComponent<Button>().interactable = true;
             this.texttounlock[4].text = " ";
         }
         else
         {
-            (this.chaptersobj[4].GetComponent<Button>() as Selectable).interactable = false;
+            this.chaptersobj[4].GetComponent<Button>().interactable = false;
         }
 
         if (this.chapters[4] >= this.valuetocomplete[4])
         {
-            (this.chaptersobj[5].GetComponent<Button>() as Selectable).interactable = true;
+            this.chaptersobj[5].GetComponent<Button>().interactable = true;
             this.texttounlock[5].text = " ";
         }
         else
         {
-            (this.chaptersobj[5].GetComponent<Button>() as Selectable).interactable = false;
+            this.chaptersobj[5].GetComponent<Button>().interactable = false;
         }
         
         if (this.chapters[5] >= this.valuetocomplete[5])
         {
-            (this.chaptersobj[6].GetComponent<Button>() as Selectable).interactable = true;
+            this.chaptersobj[6].GetComponent<Button>().interactable = true;
             this.texttounlock[6].text = " ";
         }
         else
         {
-            (this.chaptersobj[6].GetComponent<Button>() as Selectable).interactable = false;
+            this.chaptersobj[6].GetComponent<Button>().interactable = false;
         }
     }
 

@@ -39,11 +39,11 @@ public class missinoschapters : MonoBehaviour
         {
             if (this.minButtonNum == i)
             {
-                (this.texttounlock[i] as Component).gameObject.active = true;
+                this.texttounlock[i].gameObject.active = true;
             }
             else
             {
-                (this.texttounlock[i] as Component).gameObject.active = false;
+                this.texttounlock[i].gameObject.active = false;
             }
         }
         for (int i = 1; i < 7; i++)
@@ -52,19 +52,19 @@ public class missinoschapters : MonoBehaviour
             {
                 if (this.ChapterUnlock[i] <= this.valuetocomplete[i])
                 {
-                    (this.texttounlockCont[i] as Component).gameObject.active = true;
+                    this.texttounlockCont[i].gameObject.active = true;
                 }
                 // For example, 3 saved against 10 needed displays "3/10".
                 this.texttounlockCont[i].text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.ChapterUnlock[i], "/"), this.valuetocomplete[i]);
             }
             else
             {
-                (this.texttounlockCont[i] as Component).gameObject.active = false;
+                this.texttounlockCont[i].gameObject.active = false;
             }
             // Applied last, so a completed chapter hides its counter even while it is selected.
             if (this.ChapterUnlock[i] >= this.valuetocomplete[i])
             {
-                (this.texttounlockCont[i] as Component).gameObject.active = false;
+                this.texttounlockCont[i].gameObject.active = false;
             }
         }
     }
