@@ -29,44 +29,44 @@ public class SelectChar : UnityEngine.MonoBehaviour
 		this.PlayerSelecionado = 1;
 		// Show character 1 first, matching PlayerSelecionado.
 		this.obj = UnityEngine.Object.Instantiate(this.Players[1], this.target.transform.position, this.transform.rotation);
-		int a1 = 1;
-		for (; a1 < this.PlayerAberto.Length; a1++)
+		int i = 1;
+		for (; i < this.PlayerAberto.Length; i++)
 		{
-			this.PlayerAberto[a1] = UnityEngine.PlayerPrefs.GetInt("PlayerAberto" + a1);
+			this.PlayerAberto[i] = UnityEngine.PlayerPrefs.GetInt("PlayerAberto" + i);
 		}
 		// Wait briefly before the Find calls below, so they run after the first frame has started.
 		yield return new UnityEngine.WaitForSeconds(0.01f);
-		int a2 = 1;
-		while (a2 < this.PlayerAberto.Length)
+		int unlockIndex = 1;
+		while (unlockIndex < this.PlayerAberto.Length)
 		{
-			this.unlockers[a2] = UnityEngine.GameObject.Find("Unlock" + a2);
-			if (this.PlayerSelecionado != a2)
+			this.unlockers[unlockIndex] = UnityEngine.GameObject.Find("Unlock" + unlockIndex);
+			if (this.PlayerSelecionado != unlockIndex)
 			{
 				// Find only returns active objects, so each overlay is looked up before being
 				// hidden.
-				this.unlockers[a2].active = false;
+				this.unlockers[unlockIndex].active = false;
 			}
-			a2++;
+			unlockIndex++;
 		}
-		int a3 = 7;
-		this.unlockersMoney[a3] = UnityEngine.GameObject.Find("UnlockMoney" + a3);
-		if (this.PlayerSelecionado != a3)
+		int moneyIndex = 7;
+		this.unlockersMoney[moneyIndex] = UnityEngine.GameObject.Find("UnlockMoney" + moneyIndex);
+		if (this.PlayerSelecionado != moneyIndex)
 		{
-			this.unlockersMoney[a3].active = false;
+			this.unlockersMoney[moneyIndex].active = false;
 		}
-		int a4 = 1;
-		while (a4 < this.PlayerAberto.Length)
+		int nameIndex = 1;
+		while (nameIndex < this.PlayerAberto.Length)
 		{
-			this.names[a4] = UnityEngine.GameObject.Find("Name" + a4);
-			if (this.PlayerSelecionado == a4)
+			this.names[nameIndex] = UnityEngine.GameObject.Find("Name" + nameIndex);
+			if (this.PlayerSelecionado == nameIndex)
 			{
-				this.names[a4].active = true;
+				this.names[nameIndex].active = true;
 			}
 			else
 			{
-				this.names[a4].active = false;
+				this.names[nameIndex].active = false;
 			}
-			a4++;
+			nameIndex++;
 		}
 		yield break;
 	}
@@ -75,18 +75,18 @@ public class SelectChar : UnityEngine.MonoBehaviour
 	{
 		// Unlock flags are read again every fixed step so purchases made elsewhere show up without
 		// reopening this screen.
-		for (int num = 1; num < this.PlayerAberto.Length; num++)
+		for (int i = 1; i < this.PlayerAberto.Length; i++)
 		{
-			this.PlayerAberto[num] = UnityEngine.PlayerPrefs.GetInt("PlayerAberto" + num);
+			this.PlayerAberto[i] = UnityEngine.PlayerPrefs.GetInt("PlayerAberto" + i);
 		}
-		for (int num = 1; num < this.PlayerAberto.Length; num++)
+		for (int i = 1; i < this.PlayerAberto.Length; i++)
 		{
-			if (num == this.PlayerSelecionado && this.PlayerAberto[num] == 1)
+			if (i == this.PlayerSelecionado && this.PlayerAberto[i] == 1)
 			{
-				if (this.unlockers[num])
+				if (this.unlockers[i])
 				{
-					this.unlockers[num].active = false;
-					UnityEngine.Debug.Log("a" + num);
+					this.unlockers[i].active = false;
+					UnityEngine.Debug.Log("a" + i);
 				}
 				if (this.unlockersMoney[7])
 				{
@@ -112,22 +112,22 @@ public class SelectChar : UnityEngine.MonoBehaviour
 			UnityEngine.PlayerPrefs.SetInt("PlayerSelecionado", this.PlayerSelecionado);
 		}
 		this.obj = UnityEngine.Object.Instantiate(this.Players[selec], this.target.transform.position, this.transform.rotation);
-		for (int num = 1; num < this.PlayerAberto.Length; num++)
+		for (int i = 1; i < this.PlayerAberto.Length; i++)
 		{
-			if (this.PlayerSelecionado == num)
+			if (this.PlayerSelecionado == i)
 			{
-				this.names[num].active = true;
+				this.names[i].active = true;
 			}
 			else
 			{
-				this.names[num].active = false;
+				this.names[i].active = false;
 			}
 		}
-		for (int num = 1; num < this.PlayerAberto.Length; num++)
+		for (int i = 1; i < this.PlayerAberto.Length; i++)
 		{
-			if (this.PlayerSelecionado != num)
+			if (this.PlayerSelecionado != i)
 			{
-				this.unlockers[num].active = false;
+				this.unlockers[i].active = false;
 			}
 			if (this.PlayerSelecionado != 7)
 			{
@@ -135,13 +135,13 @@ public class SelectChar : UnityEngine.MonoBehaviour
 			}
 			// A lock overlay shows only on the selected character, and only while that character
 			// is still locked.
-			if (this.PlayerSelecionado == num && this.PlayerAberto[num] == 0)
+			if (this.PlayerSelecionado == i && this.PlayerAberto[i] == 0)
 			{
-				this.unlockers[num].active = true;
+				this.unlockers[i].active = true;
 			}
-			if (this.PlayerAberto[num] == 1)
+			if (this.PlayerAberto[i] == 1)
 			{
-				this.unlockers[num].active = false;
+				this.unlockers[i].active = false;
 			}
 		}
 		if (this.PlayerSelecionado == 7 && this.PlayerAberto[7] == 0)
