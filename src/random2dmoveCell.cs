@@ -228,9 +228,9 @@ public class random2dmoveCell : MonoBehaviour {
 				// must be false, so the two attack routines never overlap from here.
 				if(atktype == 1){
 					if (distX < mindist2 && distY <=2) { 
-						var rigidbodys = GetComponent<Rigidbody>().velocity;
-						rigidbodys.y = 0;
-						this.GetComponent<Rigidbody>().velocity = rigidbodys;
+						var velocity = GetComponent<Rigidbody>().velocity;
+						velocity.y = 0;
+						this.GetComponent<Rigidbody>().velocity = velocity;
 						if(attack == true){
 							if (attack2 == false) {
 								GetComponent<Animation>().Stop("Dash_001");
@@ -249,9 +249,9 @@ public class random2dmoveCell : MonoBehaviour {
 					if(atktype == 2){
 
 				if(dist < mindist2 ){ 
-					var rigidbodys3 = GetComponent<Rigidbody>().velocity;
-					rigidbodys3.y = 0;
-					this.GetComponent<Rigidbody>().velocity = rigidbodys3;
+					var velocity = GetComponent<Rigidbody>().velocity;
+					velocity.y = 0;
+					this.GetComponent<Rigidbody>().velocity = velocity;
 
 					
 					if(attack2 == true){
